@@ -1,0 +1,42 @@
+using UnityEngine;
+
+namespace HutongGames.PlayMaker.Actions
+{
+	[ActionCategory("DialogSystem")]
+	[Tooltip("")]
+	public class HideDialog : FsmStateAction
+	{
+		FsmOwnerDefault gameObject;
+		FsmInt dialogSystemId;
+		FsmString dialogName;
+
+		public override void Reset()
+		{
+		}
+
+		public override void OnEnter()
+		{
+			// The id indexes components in GetComponents order. Out-of-range ids return silently.
+			if(dialogSystemId.Value<0)
+				return;
+			
+			GameObject go = Fsm.GetOwnerDefaultTarget(gameObject);
+			if(go == null)
+				return;
+			var dialogSystems = go.GetComponents<DialogSystemComponent>();
+			
+			if (dialogSystemId.Value>=dialogSystems.Length)
+				return;
+
+			DialogSystemComponent dSystem = dialogSystems[dialogSystemId.Value] as DialogSystemComponent;
+			foreach ( var dialog in dSystem.Dialogs)
+			{
+				// Hides every dialog with the name and does not stop at the first match.
+				if(dialog.Name == dialogName.Value)
+				{
+					dialog.isVisible = false;
+				}
+			}
+		}
+	}
+}
