@@ -1,0 +1,13 @@
+// Stand-in for the Unity engine (UnityEngine): Time, the game clock the host advances frame by frame.
+namespace UnityEngine
+{
+	public sealed class Time
+	{
+		public static float time { get; internal set; }
+		public static float deltaTime { get; internal set; }
+		public static float fixedDeltaTime { get; set; } = 0.02f;
+		public static float realtimeSinceStartup { get; internal set; }
+		public static float timeScale { get; set; } = 1f;
+		internal static int frameCount;
+	}
+}
