@@ -1,0 +1,6 @@
+// Stand-in for NGUI 2 (UIDraggableCamera): a camera moved by UIDragCamera drags.
+using UnityEngine;
+
+public class UIDraggableCamera : MonoBehaviour
+{
+}

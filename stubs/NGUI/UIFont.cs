@@ -1,0 +1,6 @@
+// Stand-in for NGUI (UIFont): a font asset given to labels.
+using UnityEngine;
+
+public class UIFont : MonoBehaviour
+{
+}
