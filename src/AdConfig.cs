@@ -20,7 +20,7 @@ public class AdConfig :MonoBehaviour {
 		yield return www;
 		if (www.error != null)
 		{
-			var gui = FindObjectOfType(typeof(GuiManager)) as GuiManager;
+			var gui = FindObjectOfType(typeof(GUIManager)) as GUIManager;
 			if(gui)gui.ShowMessage("error in getting urls \n"+www.error,3,Color.red);
 			yield break;
 		}

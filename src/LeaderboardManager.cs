@@ -55,7 +55,7 @@ public class LeaderboardManager : MonoBehaviour
 	private WWW www;
 	private bool progress = false;
 	private Manager manager = null;
-	private GuiManager gui = null;
+	private GUIManager gui = null;
 	
 	/// <summary>
 	/// this field define leaderBoard cells height
@@ -72,7 +72,7 @@ public class LeaderboardManager : MonoBehaviour
 		AppEngineUtility.logEvent("Profile-LeaderBoard");
 		
 		manager = FindObjectOfType( typeof( Manager ) ) as Manager;
-		gui = FindObjectOfType( typeof( GuiManager ) ) as GuiManager;
+		gui = FindObjectOfType( typeof( GUIManager ) ) as GUIManager;
 		
         allDataRows = new List<Transform>();
         foreach (Transform tr in dataRowParent.transform)

@@ -134,7 +134,7 @@ public class LoadPlates : MonoBehaviour {
             }
         }
 
-        GuiManager gui = FindObjectOfType(typeof(GuiManager)) as GuiManager;
+        GUIManager gui = FindObjectOfType(typeof(GUIManager)) as GUIManager;
 
         if (foundPlate != null)
         {

@@ -14,7 +14,7 @@ public class MainMenuButton : MonoBehaviour {
     {
         if (isPressed)
         {
-            GuiManager gui = FindObjectOfType(typeof(GuiManager)) as GuiManager;
+            GUIManager gui = FindObjectOfType(typeof(GUIManager)) as GUIManager;
             gui.ShowMessageTwoButtons(gameObject, "Go Main Menu", "Yes", "No", "OnQuitYes", "OnQuitNo", string.Empty);
             if (Manager.Instance != null && !Manager.Instance.Release)
                 Debug.Log("main menu pressed");    

@@ -210,7 +210,7 @@ public class ShoutPopup : MonoBehaviour
     /// </summary>
     void OnClick()
     {
-        GuiManager gm = FindObjectOfType(typeof(GuiManager)) as GuiManager;
+        GUIManager gm = FindObjectOfType(typeof(GUIManager)) as GUIManager;
         gm.ShowMessageTwoButtons(gameObject, hasOnline ? "Play_Multiplayer" : "Go_Multiplayer", "Yes", "No", "GoToMP", "ReleaseGame", string.Empty);
         Time.timeScale = 0;
     }

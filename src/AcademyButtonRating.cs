@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>Driving academy level button showing its star rating.</summary>
+public class AcademyButtonRating : MonoBehaviour
+{
+	public int eventId;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>Multiplayer lobby; tells whether a multiplayer game is on.</summary>
+public class NetworkLobby : MonoBehaviour
+{
+	public static bool IsMultiplayer()
+	{
+		throw new System.NotImplementedException();
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>One number plate: code, number, model and price.</summary>
+[System.Serializable]
+public class PlateData
+{
+	public enum PlateType
+	{
+		Long,
+		Short
+	}
+
+	public string code;
+	public string number;
+	public string model;
+	public int price;
+
+	public string getUniqueCode()
+	{
+		throw new System.NotImplementedException();
+	}
+}

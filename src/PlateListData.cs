@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>Asset listing the plates on sale.</summary>
+public class PlateListData : ScriptableObject
+{
+	public PlateData[] plates;
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>Scene object that syncs the viewed profile and then runs the success or failure commands.</summary>
+public class ProfileManager : MonoBehaviour
+{
+	public int ProfileViewIndex;
+	public List<Command> OnSyncSucceedCommand = new List<Command>();
+	public List<Command> OnSyncFaildCommand = new List<Command>();
+
+	public void DoProfileSync()
+	{
+		throw new System.NotImplementedException();
+	}
+}

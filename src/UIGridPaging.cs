@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>Pages through a grid of items.</summary>
+public class UIGridPaging : MonoBehaviour
+{
+}
