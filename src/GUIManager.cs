@@ -213,6 +213,77 @@ public class GUIManager: MonoBehaviour {
         saveInGameGUI();
     }
 
+    #region MESSAGES
+
+    private string messageText;
+    private Color messageColor;
+    private float messageEnd;
+
+    private GameObject dialogTarget;
+    private string dialogTitle;
+    private string dialogText;
+    private string[] dialogButtons;
+    private string[] dialogFunctions;
+
+    /// <summary>
+    /// Shows message in color for time seconds of real time, so it also runs out while paused.
+    /// </summary>
+    public void ShowMessage(string message, float time, Color color)
+    {
+        messageText = message;
+        messageColor = color;
+        messageEnd = Time.realtimeSinceStartup + time;
+    }
+
+    /// <summary>
+    /// A dialog whose buttons send function1 or function2 to target and close it.
+    /// </summary>
+    public void ShowMessageTwoButtons(GameObject target, string message, string button1, string button2, string function1, string function2, string subMessage)
+    {
+        showDialog(target, message, subMessage, new string[] { button1, button2 }, new string[] { function1, function2 });
+    }
+
+    public void ShowOKMessage(GameObject target, string message, string button, string function, string subMessage)
+    {
+        showDialog(target, message, subMessage, new string[] { button }, new string[] { function });
+    }
+
+    private void showDialog(GameObject target, string title, string text, string[] buttons, string[] functions)
+    {
+        dialogTarget = target;
+        dialogTitle = title;
+        dialogText = text;
+        dialogButtons = buttons;
+        dialogFunctions = functions;
+    }
+
+    void OnGUI()
+    {
+        if (messageText != null && Time.realtimeSinceStartup < messageEnd)
+        {
+            GUI.color = messageColor;
+            GUI.Label(new Rect(0, Screen.height - 60, Screen.width, 60), Language.Get(messageText));
+            GUI.color = Color.white;
+        }
+
+        if (dialogTarget != null)
+        {
+            Rect box = new Rect(Screen.width / 2 - 200, Screen.height / 2 - 100, 400, 200);
+            GUI.Box(box, Language.Get(dialogTitle));
+            GUI.Label(new Rect(box.x + 20, box.y + 40, 360, 60), Language.Get(dialogText));
+            for (int i = 0; i < dialogButtons.Length; i++)
+            {
+                if (GUI.Button(new Rect(box.x + 20 + i * 190, box.y + 130, 170, 50), Language.Get(dialogButtons[i])))
+                {
+                    GameObject target = dialogTarget;
+                    dialogTarget = null;
+                    target.SendMessage(dialogFunctions[i], SendMessageOptions.DontRequireReceiver);
+                }
+            }
+        }
+    }
+    #endregion
+
     // Update is called once per frame
     void Update()
     {
