@@ -43,10 +43,10 @@ namespace UnityEngine
 			inFrame = true;
 			Input.NextFrame();
 			Time.frameCount++;
-			Time.realtimeSinceStartup += dt;
+			Time.realClock += dt;
 			Time.deltaTime = dt * Time.timeScale;
 			RunDestroys();
-			Time.time += Time.deltaTime;
+			Time.clock += Time.deltaTime;
 			StartPending();
 			while (Time.fixedDeltaTime > 0f && fixedTime + Time.fixedDeltaTime <= Time.time + 1e-5f)
 			{

@@ -21,7 +21,7 @@ namespace UnityEngine
 			Log.Clear();
 			Input.ResetState();
 			GUI.ResetState();
-			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0f;
+			Time.clock = Time.realClock = Time.deltaTime = 0f;
 			Time.frameCount = 0;
 			Time.timeScale = 1f;
 			Time.fixedDeltaTime = 0.02f;

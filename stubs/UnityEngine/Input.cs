@@ -20,18 +20,15 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !lastKeys.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !keys.Contains(key) && lastKeys.Contains(key); }
 
 		// Only the left button (0) can be held.
 		public static bool GetMouseButton(int button) { return button == 0 && mouse; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouse && !lastMouse; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && !mouse && lastMouse; }
 
 		public static Vector3 mousePosition { get { return mousePos; } }
 
 		public static Touch[] touches { get { return (Touch[])frameTouches.Clone(); } }
 		public static int touchCount { get { return frameTouches.Length; } }
-		public static Touch GetTouch(int index) { return frameTouches[index]; }
 
 		public static float GetAxis(string axisName)
 		{

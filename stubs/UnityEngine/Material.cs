@@ -25,18 +25,6 @@ namespace UnityEngine
 			offsets = new Dictionary<string, Vector2>(source.offsets);
 		}
 
-		public Vector2 mainTextureOffset
-		{
-			get { return GetTextureOffset("_MainTex"); }
-			set { SetTextureOffset("_MainTex", value); }
-		}
-
 		public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
-
-		public Vector2 GetTextureOffset(string propertyName)
-		{
-			Vector2 v;
-			return offsets.TryGetValue(propertyName, out v) ? v : Vector2.zero;
-		}
 	}
 }

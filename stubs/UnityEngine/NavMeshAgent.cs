@@ -20,12 +20,6 @@ namespace UnityEngine
 
 		public Vector3 destination { get { return target; } set { SetDestination(value); } }
 		public Vector3 velocity { get { return currentVelocity; } }
-		public bool hasPath { get { return walking && remainingDistance > stoppingDistance; } }
-
-		public Vector3 nextPosition { get { return placed ? agentPosition : transform.position; } }
-
-		public float remainingDistance { get { return hasTarget ? Vector3.Distance(nextPosition, target) : 0f; } }
-
 		public bool SetDestination(Vector3 target)
 		{
 			this.target = target;

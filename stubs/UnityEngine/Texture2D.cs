@@ -39,11 +39,6 @@ namespace UnityEngine
 
 		public Color32[] GetPixels32() { return (Color32[])pixels.Clone(); }
 
-		public void SetPixels32(Color32[] colors)
-		{
-			Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length));
-		}
-
 		public Color[] GetPixels()
 		{
 			Color[] c = new Color[pixels.Length];
@@ -57,9 +52,6 @@ namespace UnityEngine
 			for (int i = 0; i < Math.Min(colors.Length, pixels.Length); i++)
 				pixels[i] = colors[i];
 		}
-
-		public Color GetPixel(int x, int y) { return pixels[y * w + x]; }
-		public void SetPixel(int x, int y, Color color) { pixels[y * w + x] = color; }
 
 		public byte[] EncodeToPNG()
 		{
