@@ -122,4 +122,26 @@ public class PauseMenuTests : GameTest
 		Assert.False(extra.active);
 		Assert.True(main.active);
 	}
+
+	[Fact]
+	public void ATextureLightsUnderThePointerAndDesktopKeepsPCObjects()
+	{
+		GameObject button = new GameObject("Touch");
+		button.transform.position = new Vector3(0.5f, 0.5f, 0);
+		GUITexture texture = button.AddComponent<GUITexture>();
+		texture.pixelInset = new Rect(-50, -50, 100, 100);
+		HideUnhide hide = button.AddComponent<HideUnhide>();
+		hide.hideOnTouchEnded = true;
+		hide.visibleColor = Color.white;
+		hide.hiddenColor = Color.clear;
+		button.AddComponent<OnlyPC>();
+
+		Host.SetMouse(new Vector3(Screen.width / 2 + 40, Screen.height / 2, 0), false);
+		Host.Frame();
+		Assert.Equal(Color.white, texture.color);
+		Host.SetMouse(new Vector3(Screen.width / 2 + 60, Screen.height / 2, 0), false);
+		Host.Frame();
+		Assert.Equal(Color.clear, texture.color);
+		Assert.True(button.activeSelf);
+	}
 }
