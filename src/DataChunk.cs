@@ -12,11 +12,6 @@ public class DataChunk
 		SaveMemory
 	}
 
-	// The export format of PlayerPrefsWrapper: "key.type.N=value=V" entries joined by "-key-".
-	const string typedKeysSeperator = "-key-";
-	const string keyTypeSeperator = ".type.";
-	const string keyValueSeperator = "=value=";
-
 	public string name;
 	public SaveType saveType;
 	List<string> keys = new List<string>();
@@ -32,7 +27,7 @@ public class DataChunk
 	{
 		if (!entries.ContainsKey(key))
 			keys.Add(key);
-		entries[key] = key + keyTypeSeperator + (int)type + keyValueSeperator + value;
+		entries[key] = key + PlayerPrefsWrapper.keyTypeSeperator + (int)type + PlayerPrefsWrapper.keyValueSeperator + value;
 	}
 
 	public void SetInt(string key, int value)
@@ -66,6 +61,6 @@ public class DataChunk
 		List<string> dump = new List<string>();
 		foreach (string key in keys)
 			dump.Add(entries[key]);
-		return string.Join(typedKeysSeperator, dump.ToArray());
+		return string.Join(PlayerPrefsWrapper.typedKeysSeperator, dump.ToArray());
 	}
 }

@@ -7,17 +7,17 @@ public class PlayerPrefsWrapper
 	/// Stored keys are joined with this separator in "&lt;profile&gt;_AllKeys", so no key may
 	/// contain it; AddKey rejects such keys.
 	/// </summary>
-	static string typedKeysSeperator = "-key-";
+	internal static string typedKeysSeperator = "-key-";
 	/// <summary>
 	/// Each index entry is "&lt;key&gt;.type.&lt;DataType as int&gt;", e.g. "Coins.type.2" for an
 	/// int key named Coins.
 	/// </summary>
-	static string keyTypeSeperator = ".type.";	
+	internal static string keyTypeSeperator = ".type.";	
 	/// <summary>
 	/// Exported entries append "=value=&lt;value&gt;" to the index entry, e.g.
 	/// "Coins.type.2=value=40".
 	/// </summary>
-	static string keyValueSeperator = "=value=";	
+	internal static string keyValueSeperator = "=value=";	
 	
 	static string lastError=null;
 	public static string LastError
