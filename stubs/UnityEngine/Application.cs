@@ -14,7 +14,7 @@ namespace UnityEngine
 
 		public static string persistentDataPath { get; internal set; }
 		public static string dataPath { get; internal set; }
-		public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
+		public static RuntimePlatform platform { get { return Host.Platform; } }
 		public static string loadedLevelName { get; internal set; } = "";
 		public static int loadedLevel { get; internal set; }
 

@@ -10,6 +10,8 @@ namespace UnityEngine
 		public static Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 		public static List<string> Log = new List<string>();
 		public static float DeltaTime = 1f / 60f;
+		// What Application.platform answers: a desktop player unless a test says otherwise.
+		public static RuntimePlatform Platform = RuntimePlatform.WindowsPlayer;
 		public static string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		// A clean start: every object dropped without callbacks, time at 0, prefs loaded from dataPath's file.
@@ -26,6 +28,7 @@ namespace UnityEngine
 			Time.timeScale = 1f;
 			Time.fixedDeltaTime = 0.02f;
 			DeltaTime = 1f / 60f;
+			Platform = RuntimePlatform.WindowsPlayer;
 			Directory.CreateDirectory(dataPath);
 			Application.persistentDataPath = Application.dataPath = dataPath;
 			Application.loadedLevelName = "";

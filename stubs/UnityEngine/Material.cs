@@ -26,5 +26,6 @@ namespace UnityEngine
 		}
 
 		public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
+		public Vector2 GetTextureOffset(string propertyName) { Vector2 offset; offsets.TryGetValue(propertyName, out offset); return offset; }
 	}
 }
