@@ -63,8 +63,8 @@ namespace UnityEngine
 			}
 		}
 
-		// Rotates about the axis (world space) through its own position.
-		public void RotateAround(Vector3 axis, float angle) { rotation = Quaternion.AngleAxis(angle, axis) * rotation; }
+		// Rotates about the axis (world space) through its own position; this obsolete form takes radians.
+		public void RotateAround(Vector3 axis, float angle) { rotation = Quaternion.AngleAxis(angle * Mathf.Rad2Deg, axis) * rotation; }
 
 		internal Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 
