@@ -69,11 +69,22 @@ public class WalkingTests : GameTest
 	// Switched on in the settings, as the player does, after the stick's start-up reset.
 	void PhoneMode()
 	{
+		Player();
 		Host.Run(0.2f);
 		Host.Click("Settings");
 		Host.Frame();
 		Host.Click("phone Controller");
 		Host.Frame(2);
+	}
+
+	// The stick pressed at (100, 100) with the mouse and dragged by the offset for that long.
+	void DragStick(float x, float y, float seconds)
+	{
+		PhoneMode();
+		Host.SetMouse(new Vector3(100, 100, 0), true);
+		Host.Frame();
+		Host.SetMouse(new Vector3(100 + x, 100 + y, 0), true);
+		Host.Run(seconds);
 	}
 
 	[Fact]
@@ -113,19 +124,14 @@ public class WalkingTests : GameTest
 	[Fact]
 	public void ADragOnTheJoyStickInPhoneModeTurnsAndWalksThePlayer()
 	{
-		Player();
-		PhoneMode();
-		Host.SetMouse(new Vector3(100, 100, 0), true);
-		Host.Frame();
-		Host.SetMouse(new Vector3(150, 170, 0), true);
-		Host.Run(1);
+		DragStick(50, 70, 1);
 		// Half the radius to the right turns at 0.5 x 1.1 x 2 radians a second while walking 3 units.
 		Assert.InRange(player.transform.rotation.eulerAngles.y, 60, 66);
 		Assert.InRange(player.transform.position.magnitude, 2.7f, 3);
 		Assert.True(player.transform.position.x > 0);
 		Assert.True(model.IsPlaying("walk"));
 
-		Host.SetMouse(new Vector3(150, 170, 0), false);
+		Host.SetMouse(Vector3.zero, false);
 		Host.Frame(2);
 		Assert.True(model.IsPlaying("idle"));
 	}
@@ -133,16 +139,35 @@ public class WalkingTests : GameTest
 	[Fact]
 	public void ADragInsideTheDeadZoneLeavesThePlayerStanding()
 	{
-		Player();
-		PhoneMode();
-		Host.SetMouse(new Vector3(100, 100, 0), true);
-		Host.Frame();
-		Host.SetMouse(new Vector3(105, 105, 0), true);
-		Host.Run(0.5f);
+		DragStick(5, 5, 0.5f);
 		Assert.Equal(Vector3.zero, player.transform.position);
 		Assert.Equal(0, player.transform.rotation.eulerAngles.y, 3);
 		Assert.True(model.IsPlaying("idle"));
-		Host.SetMouse(new Vector3(105, 105, 0), false);
+		Host.SetMouse(Vector3.zero, false);
+		Host.Frame();
+	}
+
+	[Fact]
+	public void TouchesOnTheStickAndTheRunControlRunAndAFreeFingerTurns()
+	{
+		PhoneMode();
+		Host.SetTouches(new Touch(0, new Vector2(100, 100), TouchPhase.Began), new Touch(1, new Vector2(1000, 50), TouchPhase.Began));
+		Host.Frame();
+		Touch stick = new Touch(0, new Vector2(100, 170), TouchPhase.Moved), run = new Touch(1, new Vector2(1000, 50), TouchPhase.Stationary);
+		Host.SetTouches(stick, run);
+		Host.Run(1);
+		Assert.InRange(player.transform.position.z, 7.8f, 8);
+		Assert.True(model.IsPlaying("run"));
+		Assert.Equal(-1, JoyStick.getFreeTouchId());
+
+		Host.SetTouches(stick, run, new Touch(2, new Vector2(500, 500), TouchPhase.Began));
+		Host.Frame();
+		Host.SetTouches(stick, run, new Touch(2, new Vector2(550, 500), TouchPhase.Moved));
+		Host.Frame();
+		Assert.Equal(2, JoyStick.getFreeTouchId());
+		// 50 pixels of a 1024 wide screen: 50 x 400 / 1024 radians a second, for one frame.
+		Assert.InRange(player.transform.rotation.eulerAngles.y, 18, 19);
+		Host.SetTouches();
 		Host.Frame();
 	}
 
