@@ -6,9 +6,9 @@ namespace HutongGames.PlayMaker.Actions
 	[Tooltip("")]
 	public class HideDialog : FsmStateAction
 	{
-		FsmOwnerDefault gameObject;
-		FsmInt dialogSystemId;
-		FsmString dialogName;
+		public FsmOwnerDefault gameObject;
+		public FsmInt dialogSystemId;
+		public FsmString dialogName;
 
 		public override void Reset()
 		{
