@@ -94,12 +94,14 @@ public class AI4EdyVehiclePhysics : CarExternalInput, VehicleInterface
 
         float tmp;
         // In reverse, throttle and brake are swapped, so braking input drives the car backwards
-        // and throttle slows it.
+        // and throttle slows it. The swap works on copies: the AI's input is kept for the steps
+        // until its next query.
+        float throttle = _input.throttle, brake = _input.brake;
         if(m_CarControl.gearInput <0)
         {
-            tmp = _input.throttle;
-            _input.throttle = _input.brake;
-            _input.brake = tmp;
+            tmp = throttle;
+            throttle = brake;
+            brake = tmp;
             
         }
         
@@ -107,8 +109,8 @@ public class AI4EdyVehiclePhysics : CarExternalInput, VehicleInterface
         
         
         m_CarControl.steerInput       = _input.steering;
-        m_CarControl.motorInput       = _input.throttle;
-        m_CarControl.brakeInput       = _input.brake;
+        m_CarControl.motorInput       = throttle;
+        m_CarControl.brakeInput       = brake;
         m_CarControl.handbrakeInput   = 0; 
     }
     

@@ -39,16 +39,28 @@ public class AudioEvent
 
 	public AudioEvent(AudioEvent other)
 	{
-		throw new System.NotImplementedException();
+		key = other.key;
+		filename = other.filename;
+		aClip = other.aClip;
+		type = other.type;
+		priority = other.priority;
+		expireTime = other.expireTime;
+		playLength = other.playLength;
+		blendIntervals = other.blendIntervals;
 	}
 
 	public static string GetString(AudioEventType type)
 	{
-		throw new System.NotImplementedException();
+		return type.ToString();
 	}
 
+	/// <summary>Loads the clip named by filename from Resources; its length becomes the play length.</summary>
 	public void LoadAudio()
 	{
-		throw new System.NotImplementedException();
+		aClip = (AudioClip)Resources.Load(filename, typeof(AudioClip));
+		if (aClip != null)
+		{
+			playLength = aClip.length;
+		}
 	}
 }
