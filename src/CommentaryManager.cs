@@ -513,8 +513,10 @@ public class CommentaryManager : MonoBehaviour
 			
 			if(currentEvent.filename == lastEvent.filename)
 			{
-				RemoveEvent(currentEvent);
-				AddRandomEventOfType(currentEvent.type);
+				// RemoveEvent moves currentEvent on, so the repeat's type is kept first.
+				AudioEvent repeated = currentEvent;
+				RemoveEvent(repeated);
+				AddRandomEventOfType(repeated.type);
 				return;
 			}
 		}
