@@ -8,8 +8,9 @@ using Xunit;
 /// </summary>
 public class CommentaryTests : GameTest
 {
-	// The manager as the race scene holds it: Unity's serializer gives its event fields blank events.
-	CommentaryManager Commentary()
+	// The manager as the race scene holds it (Unity's serializer gives its event fields blank
+	// events), started, then two messages queued as the race's scripts queue them.
+	CommentaryManager Commentary(AudioEvent.AudioEventType first, AudioEvent.AudioEventType second)
 	{
 		GameObject obj = new GameObject("CommentaryManager");
 		obj.active = false;
@@ -19,6 +20,8 @@ public class CommentaryTests : GameTest
 		commentary.lastEvent = new AudioEvent();
 		obj.active = true;
 		Host.Frame();
+		commentary.AddRandomEventOfType(first);
+		commentary.AddRandomEventOfType(second);
 		return commentary;
 	}
 
@@ -35,9 +38,7 @@ public class CommentaryTests : GameTest
 	[Fact]
 	public void MessagesFromTwoListsPlayByPriorityWithALinkingPhraseBetween()
 	{
-		CommentaryManager commentary = Commentary();
-		commentary.AddRandomEventOfType(AudioEvent.AudioEventType.Distance50);
-		commentary.AddRandomEventOfType(AudioEvent.AudioEventType.Lap);
+		CommentaryManager commentary = Commentary(AudioEvent.AudioEventType.Distance50, AudioEvent.AudioEventType.Lap);
 		Host.Run(12f);
 
 		Assert.Equal(new[] { "Blend - blend2", "Lap - lap2", "Blend - blend1", "Distance50 - distance502", "General - general2" }, History());
@@ -48,9 +49,7 @@ public class CommentaryTests : GameTest
 	[Fact]
 	public void AnExpiredMessageIsDroppedAndTheLastClipIsNotRepeated()
 	{
-		CommentaryManager commentary = Commentary();
-		commentary.AddRandomEventOfType(AudioEvent.AudioEventType.Lap);
-		commentary.AddRandomEventOfType(AudioEvent.AudioEventType.Boost);
+		CommentaryManager commentary = Commentary(AudioEvent.AudioEventType.Lap, AudioEvent.AudioEventType.Boost);
 		Host.Run(7.5f);
 		Assert.Equal(new[] { "Blend - blend2", "Lap - lap2", "General - general2" }, History());
 
