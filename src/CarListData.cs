@@ -3,5 +3,12 @@ using UnityEngine;
 /// <summary>Asset listing the cars of the garage.</summary>
 public class CarListData : ScriptableObject
 {
-	public string[] cars;
+	[System.Serializable]
+	public class Car
+	{
+		public string model;
+		public string name;
+	}
+
+	public Car[] cars;
 }

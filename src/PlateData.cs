@@ -15,8 +15,9 @@ public class PlateData
 	public string model;
 	public int price;
 
+	/// <summary>Code and number together name one plate.</summary>
 	public string getUniqueCode()
 	{
-		throw new System.NotImplementedException();
+		return code + "-" + number;
 	}
 }
