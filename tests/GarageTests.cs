@@ -67,6 +67,13 @@ public class GarageTests : GameTest
 		AssertBars(65, 70, 55);
 		Assert.False(stock.activeMark.activeSelf);
 		Assert.True(tuned.activeMark.activeSelf);
+
+		PlayerPrefsWrapper.SetInt("Upgrade_coupe_Handling", 10);
+		CarControl car = new GameObject("Player").AddComponent<CarControl>();
+		car.SidewaysWheelFriction.grip = 2;
+		car.gameObject.AddComponent<LoadUpgradeFromPlayerPrefs>();
+		Host.Frame();
+		Assert.Equal(2.2f, car.SidewaysWheelFriction.grip, 4);
 	}
 
 	[Fact]
