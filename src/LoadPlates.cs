@@ -74,13 +74,6 @@ public class LoadPlates : MonoBehaviour {
 
         draggableCamera.GetComponent<UIGridSelected>().LoadSelected();
         
-        // Centres the view camera on the selected plate's x. grid.Selected is dereferenced, so a
-        // selection must exist at this point.
-        Vector3 clonePos = draggableCamera.transform.localPosition;
-        clonePos.x = grid.Selected.transform.localPosition.x;
-        draggableCamera.transform.localPosition = clonePos;
-
-
         if (purchasedPlates.Count == 0)
         {
             if (message != null)
@@ -90,6 +83,12 @@ public class LoadPlates : MonoBehaviour {
         {
             this.message.SetActiveRecursively(false);
         }
+
+        // Centres the view camera on the selected plate's x. grid.Selected is dereferenced, so
+        // without plates it fails after the message above is shown.
+        Vector3 clonePos = draggableCamera.transform.localPosition;
+        clonePos.x = grid.Selected.transform.localPosition.x;
+        draggableCamera.transform.localPosition = clonePos;
     }
 
     void OnSelectItem(GameObject selectedPlate)

@@ -31,6 +31,8 @@ public class PlateTests : GameTest
 			LoadPlates plates = list.AddComponent<LoadPlates>();
 			plates.draggableCamera = camera.AddComponent<UIDraggableCamera>();
 			plates.grid = grid;
+			plates.message = new GameObject("NoPlates");
+			plates.message.SetActive(false);
 			list.SetActive(true);
 		};
 		Application.LoadLevel("Plates");
@@ -83,6 +85,7 @@ public class PlateTests : GameTest
 	public void NothingToSellWithoutPlatesAndThePlateTypeComesFromPrefs()
 	{
 		StartPlates();
+		Assert.NotNull(GameObject.Find("NoPlates"));
 		Sell();
 		Assert.Contains(Host.Controls, control => control.text == Language.Get("No plate to sell"));
 
