@@ -5,6 +5,6 @@ public class NetworkLobby : MonoBehaviour
 {
 	public static bool IsMultiplayer()
 	{
-		throw new System.NotImplementedException();
+		return Network.isClient || Network.isServer;
 	}
 }

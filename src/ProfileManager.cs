@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>Scene object that syncs the viewed profile and then runs the success or failure commands.</summary>
@@ -10,6 +11,14 @@ public class ProfileManager : MonoBehaviour
 
 	public void DoProfileSync()
 	{
-		throw new System.NotImplementedException();
+		StartCoroutine(Sync());
+	}
+
+	IEnumerator Sync()
+	{
+		WWW www = PRMGR.Instance.SyncProfile(ProfileViewIndex);
+		yield return www;
+		foreach (Command command in www.error == null ? OnSyncSucceedCommand : OnSyncFaildCommand)
+			command.Do();
 	}
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-/// <summary>Command that shows the login for a profile, then runs onLoginSucceed.</summary>
+/// <summary>Command that shows the login for a profile, then runs onLoginSucceed; clear drops it once answered.</summary>
 public class ShowLoginCommand : Command
 {
 	public int profileIndex;
@@ -9,6 +9,21 @@ public class ShowLoginCommand : Command
 
 	public override void Do()
 	{
-		throw new System.NotImplementedException();
+		GUIManager gui = FindObjectOfType(typeof(GUIManager)) as GUIManager;
+		gui.ShowMessageTwoButtons(gameObject, "Login", "Yes", "No", "OnLogin", "OnCancel", string.Empty);
+	}
+
+	void OnLogin()
+	{
+		PRMGR.Instance.SetProfileLogged(profileIndex);
+		if (onLoginSucceed != null)
+			onLoginSucceed.Do();
+		OnCancel();
+	}
+
+	void OnCancel()
+	{
+		if (clear)
+			Destroy(gameObject);
 	}
 }

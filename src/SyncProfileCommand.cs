@@ -1,6 +1,7 @@
 using UnityEngine;
+using System.Collections;
 
-/// <summary>Command that syncs a profile with the server, then runs onSucceed or onFailed.</summary>
+/// <summary>Command that syncs a profile with the server, then runs onSucceed or onFailed; clear drops it once done.</summary>
 public class SyncProfileCommand : Command
 {
 	public int profileIndex;
@@ -10,6 +11,17 @@ public class SyncProfileCommand : Command
 
 	public override void Do()
 	{
-		throw new System.NotImplementedException();
+		StartCoroutine(Sync());
+	}
+
+	IEnumerator Sync()
+	{
+		WWW www = PRMGR.Instance.SyncProfile(profileIndex);
+		yield return www;
+		Command next = www.error == null ? onSucceed : onFailed;
+		if (next != null)
+			next.Do();
+		if (clear)
+			Destroy(gameObject);
 	}
 }

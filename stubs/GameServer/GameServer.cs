@@ -33,7 +33,7 @@ public sealed class GameServer : IDisposable
 	public readonly string Url;
 	readonly Dictionary<string, List<string>> links;
 	readonly HttpListener listener = new HttpListener();
-	string shout;
+	public string Shout;
 
 	/// <summary>
 	/// Serves on 127.0.0.1:port (a free port when port is 0); links are the share and ad links by key.
@@ -128,8 +128,8 @@ public sealed class GameServer : IDisposable
 		if (path == "/shout")
 		{
 			if (method == "POST")
-				shout = fields["message"];
-			return JsonMapper.ToJson(new { succeed = shout != null, message = shout ?? "" });
+				Shout = fields["message"];
+			return JsonMapper.ToJson(new { succeed = Shout != null, message = Shout ?? "" });
 		}
 		if (parts.Length == 5 && path.StartsWith("/links/getby/facebook/") && parts[4] == "all")
 			return JsonMapper.ToJson(new { reply = links.TryGetValue(parts[3], out List<string> list) ? list.ToArray() : new string[0] });

@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Job 5: LeaderboardManager (profile sync, then the top list and own ranks as rows) and telvabex_leaderBoard.
+/// </summary>
+public class LeaderboardTests : ServerTest
+{
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject child = new GameObject(name);
+		child.transform.parent = parent.transform;
+		return child;
+	}
+
+	// The leaderboard screen: its rows under DataRows, a camera beside them; one old row to be replaced.
+	GameObject OpenBoard()
+	{
+		new GameObject("Profiles").AddComponent<ProfileManager>();
+		GameObject board = new GameObject("Leaderboard");
+		GameObject rows = Child(board, "DataRows");
+		rows.AddComponent<UITable>();
+		Child(rows, "0");
+		Child(board, "View Camera").AddComponent<UIDraggableCamera>();
+		board.AddComponent<LeaderboardManager>().dataRowParent = rows;
+		return rows;
+	}
+
+	static List<string> Rows(GameObject rows)
+	{
+		List<string> shown = new List<string>();
+		foreach (Transform row in rows.transform)
+			shown.Add(row.FindChild("Label - Title").GetComponent<UILabel>().text + " " + row.FindChild("Label - Value").GetComponent<UILabel>().text);
+		return shown;
+	}
+
+	[Fact]
+	public void TwoPlayersSyncedShowInOrderWithTheOwnRow()
+	{
+		StartGame("Bob");
+		PlayerPrefsWrapper.SetInt("TotalXP", 300);
+		OpenBoard();
+		WaitFor(() => server.Profiles.Count == 1);
+
+		Restart();
+		PlayerPrefsWrapper.SelectProfile("Profile2");
+		StartGame("Ann");
+		PlayerPrefsWrapper.SetInt("TotalXP", 500);
+		GameObject rows = OpenBoard();
+		WaitFor(() => rows.transform.childCount == 5);
+
+		Assert.Equal(new[] { "1 - Ann 500", "2 - Bob 300", Language.Get("Your position") + " 0", "1 - Ann 500", "2 - Bob 300" }, Rows(rows));
+		Assert.Equal(new Color(240f / 255f, 37f / 255f, 26f / 255f, 1f), rows.transform.GetChild(3).FindChild("Label - Title").GetComponent<UILabel>().color);
+		Assert.Equal(500, PlayerPrefsWrapper.GetInt("S19"));
+	}
+}
