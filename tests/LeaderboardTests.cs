@@ -54,4 +54,36 @@ public class LeaderboardTests : ServerTest
 		Assert.Equal(new Color(240f / 255f, 37f / 255f, 26f / 255f, 1f), rows.transform.GetChild(3).FindChild("Label - Title").GetComponent<UILabel>().color);
 		Assert.Equal(500, PlayerPrefsWrapper.GetInt("S19"));
 	}
+
+	[Fact]
+	public void ALevelsScoresShowBestFirstUnderTheChosenFilters()
+	{
+		StartGame("Ann");
+		Prefs.Manager.PushScore("Ann", "A_path_easy", 41.5f, 3);
+		Prefs.Manager.PushScore("Bob", "A_path_easy", 50f, 2);
+		Prefs.Manager.PushScore("Bob", "B_path_easy", 90f, 2);
+		WaitFor(() => server.Scores.Count == 3);
+
+		GameObject screen = new GameObject("Board");
+		GameObject players = screen;
+		foreach (string name in "Camera/Anchor/Panel/window/playersView/Anchor/players".Split('/'))
+			players = Child(players, name);
+		telvabex_leaderBoard board = screen.AddComponent<telvabex_leaderBoard>();
+		board.levels = Child(screen, "levels");
+		board.times = Child(screen, "times");
+		board.colomns = new Transform[6];
+		for (int i = 0; i < 6; i++)
+			board.colomns[i] = Child(screen, "column" + i).transform;
+		Host.Frame();
+		screen.SendMessage("onArenaChanged", new[] { "A" });
+		screen.SendMessage("onLevelChanged", new[] { "easy" });
+		screen.SendMessage("onModeChanged", new[] { "path" });
+		WaitFor(() => players.transform.childCount == 12);
+
+		List<string> cells = new List<string>();
+		foreach (Transform cell in players.transform)
+			cells.Add(cell.GetComponent<UILabel>().text);
+		Assert.Equal(new[] { "1", "Bob", "50", "path", "A", "easy", "2", "Ann", "41.5", "path", "A", "easy" }, cells);
+		Assert.False(board.times.activeSelf);
+	}
 }
