@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Net;
+using System.Text;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -55,15 +58,9 @@ public class LeaderboardTests : ServerTest
 		Assert.Equal(500, PlayerPrefsWrapper.GetInt("S19"));
 	}
 
-	[Fact]
-	public void ALevelsScoresShowBestFirstUnderTheChosenFilters()
+	// The level board with its players' list and columns, set to arena A, mode path, level easy.
+	telvabex_leaderBoard LevelBoard()
 	{
-		StartGame("Ann");
-		Prefs.Manager.PushScore("Ann", "A_path_easy", 41.5f, 3);
-		Prefs.Manager.PushScore("Bob", "A_path_easy", 50f, 2);
-		Prefs.Manager.PushScore("Bob", "B_path_easy", 90f, 2);
-		WaitFor(() => server.Scores.Count == 3);
-
 		GameObject screen = new GameObject("Board");
 		GameObject players = screen;
 		foreach (string name in "Camera/Anchor/Panel/window/playersView/Anchor/players".Split('/'))
@@ -78,6 +75,20 @@ public class LeaderboardTests : ServerTest
 		screen.SendMessage("onArenaChanged", new[] { "A" });
 		screen.SendMessage("onLevelChanged", new[] { "easy" });
 		screen.SendMessage("onModeChanged", new[] { "path" });
+		return board;
+	}
+
+	[Fact]
+	public void ALevelsScoresShowBestFirstUnderTheChosenFilters()
+	{
+		StartGame("Ann");
+		Prefs.Manager.PushScore("Ann", "A_path_easy", 41.5f, 3);
+		Prefs.Manager.PushScore("Bob", "A_path_easy", 50f, 2);
+		Prefs.Manager.PushScore("Bob", "B_path_easy", 90f, 2);
+		WaitFor(() => server.Scores.Count == 3);
+
+		telvabex_leaderBoard board = LevelBoard();
+		GameObject players = board.transform.Find("Camera/Anchor/Panel/window/playersView/Anchor/players").gameObject;
 		WaitFor(() => players.transform.childCount == 12);
 
 		List<string> cells = new List<string>();
@@ -85,5 +96,50 @@ public class LeaderboardTests : ServerTest
 			cells.Add(cell.GetComponent<UILabel>().text);
 		Assert.Equal(new[] { "1", "Bob", "50", "path", "A", "easy", "2", "Ann", "41.5", "path", "A", "easy" }, cells);
 		Assert.False(board.times.activeSelf);
+	}
+
+	[Fact]
+	public void WithTheServerDownScoresStayLocalAndTheLevelBoardLogsTheError()
+	{
+		server.Dispose();
+		StartGame("Ann");
+		Prefs.Manager.PushScore("Ann", "A_path_easy", 41.5f, 3);
+		LevelBoard();
+		WaitFor(() => Logged("telvabex_leaderBoard error"));
+
+		Assert.Equal(41.5f, Prefs.Manager.LevelMax("A_path_easy"));
+		Assert.Empty(Object.FindObjectsOfType(typeof(UILabel)));
+	}
+
+	[Fact]
+	public void AReplyThatIsNotJsonEmptiesTheBoardAndIsLogged()
+	{
+		server.Dispose();
+		HttpListener web = new HttpListener();
+		web.Prefixes.Add(server.Url + "/");
+		web.Start();
+		new Thread(() =>
+		{
+			try
+			{
+				while (true)
+				{
+					HttpListenerContext context = web.GetContext();
+					context.Response.OutputStream.Write(Encoding.UTF8.GetBytes("<html>busy</html>"));
+					context.Response.Close();
+				}
+			}
+			catch (HttpListenerException)
+			{
+			}
+		}) { IsBackground = true }.Start();
+		StartGame("Ann");
+		GameObject rows = OpenBoard();
+		WaitFor(() => rows.transform.childCount == 0);
+		web.Close();
+
+		Assert.True(Logged("Error: Invalid character"));
+		Host.Frame();
+		Assert.DoesNotContain(Host.Controls, control => control.text == Language.Get("Loading"));
 	}
 }
