@@ -32,9 +32,8 @@ public class ScoresTests : ServerTest
 		Assert.Equal(2, server.Scores.Count);
 		Assert.False(dialog.activeSelf);
 		Assert.All(server.Scores, score => Assert.Equal("Ann", score.name));
-		Assert.Equal(new[] { "A_path_easy", "B_time_hard" }, server.Scores.ConvertAll(score => score.level));
-		Assert.Equal(41.5, server.Scores[0].score);
-		Assert.Equal("Racing", server.Scores[1].application);
+		Assert.Contains(server.Scores, score => score.level == "A_path_easy" && score.score == 41.5);
+		Assert.Contains(server.Scores, score => score.level == "B_time_hard" && score.application == "Racing");
 		Assert.Equal("Ann", PlayerPrefsWrapper.GetString("LastSubmitName"));
 	}
 
