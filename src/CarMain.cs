@@ -3,8 +3,11 @@ using UnityEngine;
 /// <summary>The player's car in a race; pauses the game.</summary>
 public class CarMain : MonoBehaviour
 {
+	/// <summary>
+	/// Stops the game's time when it runs, and starts it again when it is stopped.
+	/// </summary>
 	public void PauseGame()
 	{
-		throw new System.NotImplementedException();
+		Time.timeScale = Time.timeScale == 0f ? 1f : 0f;
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity Ads (UnityEngine.Advertisements.Advertisement): initializes, but no ad is ever ready; a show fails.
+// Stand-in for Unity Ads (UnityEngine.Advertisements.Advertisement): initializes; no ad is ready unless a test makes one so; showing it finishes, showing another fails.
 using System.Collections.Generic;
 
 namespace UnityEngine.Advertisements
@@ -7,6 +7,19 @@ namespace UnityEngine.Advertisements
 	{
 		// What the scripts asked of Unity Ads, in order (for tests).
 		public static List<string> Calls = new List<string>();
+
+		// Host/test data, not the SDK's: the placements with an ad ready to show.
+		public static HashSet<string> Ready = new HashSet<string>();
+
+		static Advertisement()
+		{
+			Host.Resetting += () =>
+			{
+				Calls.Clear();
+				Ready.Clear();
+				isInitialized = false;
+			};
+		}
 
 		public static bool isSupported { get { return true; } }
 
@@ -20,14 +33,15 @@ namespace UnityEngine.Advertisements
 
 		public static bool IsReady(string placementId)
 		{
-			return false;
+			return Ready.Contains(placementId);
 		}
 
 		public static void Show(string placementId, ShowOptions showOptions)
 		{
 			Calls.Add("Show " + placementId);
+			bool shown = Ready.Remove(placementId);
 			if (showOptions != null && showOptions.resultCallback != null)
-				showOptions.resultCallback(ShowResult.Failed);
+				showOptions.resultCallback(shown ? ShowResult.Finished : ShowResult.Failed);
 		}
 	}
 }

@@ -1,5 +1,6 @@
-// Stand-in for Prime31's Facebook plug-in for Android (FacebookAndroid): never logged in unless a test calls SetLoggedIn.
+// Stand-in for Prime31's Facebook plug-in for Android (FacebookAndroid): never logged in unless a test calls SetLoggedIn; a login dialog ends only as a test says.
 using System.Collections.Generic;
+using UnityEngine;
 
 public static class FacebookAndroid
 {
@@ -8,6 +9,15 @@ public static class FacebookAndroid
 
 	static bool loggedIn;
 
+	static FacebookAndroid()
+	{
+		Host.Resetting += () =>
+		{
+			Calls.Clear();
+			loggedIn = false;
+		};
+	}
+
 	// Host/test call, not the plug-in's: logs in or out; logging in raises FacebookManager.sessionOpenedEvent.
 	public static void SetLoggedIn(bool value)
 	{
@@ -15,6 +25,12 @@ public static class FacebookAndroid
 		loggedIn = value;
 		if (opened)
 			FacebookManager.RaiseSessionOpened();
+	}
+
+	// Host/test call, not the plug-in's: the login dialog fails; raises FacebookManager.loginFailedEvent.
+	public static void FailLogin(object error)
+	{
+		FacebookManager.RaiseLoginFailed(error);
 	}
 
 	public static void init(bool printKeyHash)
@@ -27,11 +43,10 @@ public static class FacebookAndroid
 		return loggedIn;
 	}
 
-	// No Facebook to reach: the login fails.
+	// The login dialog waits for the user: a test ends it with SetLoggedIn or FailLogin.
 	public static void loginWithPublishPermissions(string[] permissions)
 	{
 		Calls.Add("loginWithPublishPermissions " + string.Join(",", permissions));
-		FacebookManager.RaiseLoginFailed("Facebook is not available");
 	}
 
 	public static void logout()

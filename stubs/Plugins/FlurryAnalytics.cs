@@ -7,6 +7,10 @@ namespace Prime31
 	{
 		// What the scripts sent, in order (for tests): "startSession", then event names, parameters as "key=value".
 		public static List<string> Calls = new List<string>();
+		static FlurryAnalytics()
+		{
+			UnityEngine.Host.Resetting += () => Calls.Clear();
+		}
 
 		public static void startSession(string apiKey, bool enableCrashReporting)
 		{

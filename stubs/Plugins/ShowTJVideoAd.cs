@@ -7,6 +7,10 @@ public class ShowTJVideoAd
 
 	// What the scripts asked for, in order (for tests).
 	public static List<string> Calls = new List<string>();
+	static ShowTJVideoAd()
+	{
+		UnityEngine.Host.Resetting += () => Calls.Clear();
+	}
 
 	public void ShowTapJoyVideoAd()
 	{

@@ -11,6 +11,8 @@ namespace UnityEngine
 		public static List<string> Log = new List<string>();
 		public static float DeltaTime = 1f / 60f;
 		public static string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
+		// Raised by Reset, for the stand-ins outside the engine to drop what they hold.
+		public static event Action Resetting;
 
 		// A clean start: every object dropped without callbacks, time at 0, prefs loaded from dataPath's file.
 		public static void Reset(string dataPath)
@@ -31,6 +33,8 @@ namespace UnityEngine
 			Application.loadedLevelName = "";
 			Application.loadedLevel = 0;
 			PlayerPrefs.Load();
+			if (Resetting != null)
+				Resetting();
 		}
 
 		public static void Frame(int count = 1)
