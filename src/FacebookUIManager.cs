@@ -168,6 +168,9 @@ public class FacebookUIManager : MonoBehaviour
 					Debug.Log(urlIMG);
 				}
 				www = new WWW(urlIMG);
+
+				// The friends' faces are built from the friends of the user just read.
+				Facebook.instance.graphRequest("me/friends", getFriendsHandler);
 			}
 		}
 	}
