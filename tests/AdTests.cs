@@ -1,0 +1,45 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+/// <summary>
+/// Job 19: AdManager choosing an ad network, and AdConfig reading its switch from the server's links.
+/// </summary>
+public class AdTests : GameTest
+{
+	[Fact]
+	public void AdConfigReadsPlayAdOnceFromTheLinks()
+	{
+		using GameServer server = new GameServer(0, SharingTests.Links("PlayAdOnce", "true"));
+		AdConfig.PlayAdOnce = false;
+		PlayerPrefsWrapper.SetString("ServerUrl", server.Url);
+		new GameObject("AdConfig").AddComponent<AdConfig>();
+		SharingTests.WaitFor(() => AdConfig.PlayAdOnce);
+	}
+
+	[Fact]
+	public void AdManagerTakesUnityAdsThenAFreshAdColonyAdThenTapjoy()
+	{
+		new GameObject("Ads").AddComponent<AdManager>();
+		Host.Frame();
+		Assert.Contains("Initialize YOUR_UNITY_ADS_GAME_ID", Advertisement.Calls);
+		Assert.Equal("RequestInterstitialAd YOUR_ADCOLONY_ZONE_ID", AdColony.Ads.Calls.Last());
+
+		AdManager.Instance.ShowAd();
+		Assert.Single(ShowTJVideoAd.Calls);
+		AdColony.Ads.Deliver(30f);
+		AdManager.Instance.ShowAd();
+		Assert.Equal("ShowAd", AdColony.Ads.Calls.Last());
+		Advertisement.Ready.Add("rewardedVideo");
+		AdManager.Instance.ShowAd();
+		Assert.Contains("Show rewardedVideo", Advertisement.Calls);
+		Assert.True(Logged("UnityAdCallback : Finished"));
+		Assert.Single(AdColony.Ads.Calls, "ShowAd");
+
+		Host.Run(30f);
+		AdManager.Instance.ShowAd();
+		Assert.Equal(2, ShowTJVideoAd.Calls.Count);
+		Assert.Equal("RequestInterstitialAd YOUR_ADCOLONY_ZONE_ID", AdColony.Ads.Calls.Last());
+	}
+}
