@@ -31,7 +31,7 @@ public sealed class GameServer : IDisposable
 	public readonly List<Score> Scores = new List<Score>();
 	public readonly List<Profile> Profiles = new List<Profile>();
 	public readonly string Url;
-	readonly Dictionary<string, List<string>> links;
+	public readonly Dictionary<string, List<string>> Links;
 	readonly HttpListener listener = new HttpListener();
 	public string Shout;
 
@@ -47,7 +47,7 @@ public sealed class GameServer : IDisposable
 			port = ((IPEndPoint)probe.LocalEndpoint).Port;
 			probe.Stop();
 		}
-		this.links = links;
+		Links = links;
 		Url = "http://127.0.0.1:" + port;
 		listener.Prefixes.Add(Url + "/");
 		listener.Start();
@@ -81,9 +81,16 @@ public sealed class GameServer : IDisposable
 				reply = "not found";
 			}
 			byte[] data = Encoding.UTF8.GetBytes(reply);
-			context.Response.ContentLength64 = data.Length;
-			context.Response.OutputStream.Write(data, 0, data.Length);
-			context.Response.Close();
+			try
+			{
+				context.Response.ContentLength64 = data.Length;
+				context.Response.OutputStream.Write(data, 0, data.Length);
+				context.Response.Close();
+			}
+			catch (Exception)
+			{
+				// The client went, or the server is closing: the reply has nobody to reach.
+			}
 		}
 	}
 
@@ -132,7 +139,7 @@ public sealed class GameServer : IDisposable
 			return JsonMapper.ToJson(new { succeed = Shout != null, message = Shout ?? "" });
 		}
 		if (parts.Length == 5 && path.StartsWith("/links/getby/facebook/") && parts[4] == "all")
-			return JsonMapper.ToJson(new { reply = links.TryGetValue(parts[3], out List<string> list) ? list.ToArray() : new string[0] });
+			return JsonMapper.ToJson(new { reply = Links.TryGetValue(parts[3], out List<string> list) ? list.ToArray() : new string[0] });
 		if (path == "/" && fields["fb_id"] != null)
 		{
 			// A friend's best on the level, as plain text; nothing when the friend has no score there.
