@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -6,16 +7,16 @@ using Xunit;
 /// <summary>
 /// Job 19: AdManager choosing an ad network, and AdConfig reading its switch from the server's links.
 /// </summary>
-public class AdTests : GameTest
+public class AdTests : ServerTest
 {
 	[Fact]
 	public void AdConfigReadsPlayAdOnceFromTheLinks()
 	{
-		using GameServer server = new GameServer(0, SharingTests.Links("PlayAdOnce", "true"));
+		server.Links["PlayAdOnce"] = new List<string> { "true" };
 		AdConfig.PlayAdOnce = false;
-		PlayerPrefsWrapper.SetString("ServerUrl", server.Url);
+		StartGame("Sam");
 		new GameObject("AdConfig").AddComponent<AdConfig>();
-		SharingTests.WaitFor(() => AdConfig.PlayAdOnce);
+		WaitFor(() => AdConfig.PlayAdOnce);
 	}
 
 	[Fact]

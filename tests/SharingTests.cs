@@ -3,29 +3,17 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// Job 18: sharing through FacebookUIManager and FacebookFriendFace, with the game's server stand-in.
 /// </summary>
-public class SharingTests : GameTest
+public class SharingTests : ServerTest
 {
-	internal static Dictionary<string, List<string>> Links(string key, string value)
+	public SharingTests()
 	{
-		return new Dictionary<string, List<string>> { { key, new List<string> { value } } };
-	}
-
-	// Runs frames until the condition holds: the server answers on other threads.
-	internal static void WaitFor(System.Func<bool> condition)
-	{
-		for (int i = 0; i < 500 && !condition(); i++)
-		{
-			Thread.Sleep(10);
-			Host.Frame();
-		}
-		Assert.True(condition());
+		server.Links["shareText"] = new List<string> { "Play with me" };
 	}
 
 	static GameObject Child(GameObject parent, string name)
@@ -40,13 +28,9 @@ public class SharingTests : GameTest
 		return Child(parent, name).AddComponent<T>();
 	}
 
-	// The sharing panel as the scene holds it, started with the game's Manager and ServerUrl at serverUrl.
-	static FacebookUIManager Build(string serverUrl)
+	// The sharing panel as the scene holds it, in the started game.
+	static FacebookUIManager Panel()
 	{
-		if (Manager.Instance == null)
-			new GameObject("Manager").AddComponent<Manager>();
-		Host.Frame();
-		PlayerPrefsWrapper.SetString("ServerUrl", serverUrl);
 		GameObject root = new GameObject("Sharing");
 		FacebookUIManager ui = root.AddComponent<FacebookUIManager>();
 		ui.msgDlg = Child(root, "Message");
@@ -96,18 +80,21 @@ public class SharingTests : GameTest
 	[Fact]
 	public void TheShareTextComesFromTheServerAndStaysWhenItCannotBeRead()
 	{
-		using GameServer server = new GameServer(0, Links("shareText", "Play with me"));
-		FacebookUIManager ui = Build(server.Url);
-		WaitFor(() => ui.msgInput.text == "Play with me");
+		StartGame("Sam");
+		FacebookUIManager ui = Panel();
+		WaitFor(() => Logged("open : Play with me"));
+		Assert.Equal("Play with me", ui.msgInput.text);
 
 		Object.Destroy(ui.gameObject);
-		ui = Build(NotJson());
+		PlayerPrefsWrapper.SetString("ServerUrl", NotJson());
+		ui = Panel();
 		WaitFor(() => Logged("JsonException"));
 		Assert.Equal("Play with me", ui.msgInput.text);
 
 		server.Dispose();
 		Object.Destroy(ui.gameObject);
-		ui = Build(server.Url);
+		PlayerPrefsWrapper.SetString("ServerUrl", server.Url);
+		ui = Panel();
 		WaitFor(() => Logged("Can not get facebook share text"));
 		Assert.Equal("Play with me", ui.msgInput.text);
 	}
@@ -115,12 +102,12 @@ public class SharingTests : GameTest
 	[Fact]
 	public void ALoggedInPlayerPostsTheScreenshotAndTextToBothNetworks()
 	{
-		using GameServer server = new GameServer(0, Links("shareText", "Play with me"));
 		new GameObject("Car").AddComponent<CarMain>();
 		FacebookAndroid.SetLoggedIn(true);
 		TwitterAndroid.SetLoggedIn(true);
-		FacebookUIManager ui = Build(server.Url);
-		WaitFor(() => ui.msgInput.text == "Play with me");
+		StartGame("Sam");
+		FacebookUIManager ui = Panel();
+		WaitFor(() => Logged("open : Play with me"));
 
 		ui.SendMessage("PostScore");
 		Host.Frame();
@@ -146,13 +133,13 @@ public class SharingTests : GameTest
 	[Fact]
 	public void TheLoginButtonsToggleBothSessionsAndAFailedLoginShowsLogin()
 	{
-		using GameServer server = new GameServer(0, Links("shareText", "Play with me"));
-		FacebookUIManager ui = Build(server.Url);
+		StartGame("Sam");
+		FacebookUIManager ui = Panel();
 		ui.SendMessage("LoginToFB");
 		Assert.Contains("loginWithPublishPermissions publish_stream,email,user_birthday", FacebookAndroid.Calls);
 		FacebookAndroid.FailLogin("denied");
 		Host.Frame();
-		Assert.Equal("Login", ui.fbBtnLabel.text);
+		Assert.Equal(Language.Get("Login"), ui.fbBtnLabel.text);
 		Assert.False(ui.fbIcon.enabled);
 
 		ui.SendMessage("LoginToFB");
@@ -168,20 +155,20 @@ public class SharingTests : GameTest
 		ui.SendMessage("LoginToTw");
 		Host.Frame();
 		Assert.False(FacebookAndroid.isSessionValid() || TwitterAndroid.isLoggedIn());
-		Assert.Equal("Login", ui.fbBtnLabel.text);
-		Assert.Equal("Login", ui.twBtnLabel.text);
+		Assert.Equal(Language.Get("Login"), ui.fbBtnLabel.text);
+		Assert.Equal(Language.Get("Login"), ui.twBtnLabel.text);
 		Assert.False(ui.fbIcon.enabled || ui.twIcon.enabled);
 	}
 
 	[Fact]
 	public void AFriendsFaceShowsThatFriendsBestFromTheServer()
 	{
-		using GameServer server = new GameServer(0, Links("shareText", "Play with me"));
+		StartGame("Sam");
 		server.Scores.Add(new GameServer.Score { application = Prefs.Manager.ApplicationKey, level = Prefs.Manager.Level, fb_id = "7", score = 93.5 });
 		FacebookAndroid.SetLoggedIn(true);
 		Facebook.GraphReplies["me"] = new Hashtable { { "id", "42" } };
 		Facebook.GraphReplies["me/friends"] = new Hashtable { { "data", new ArrayList { new Hashtable { { "id", "7" } } } } };
-		FacebookUIManager ui = Build(server.Url);
+		FacebookUIManager ui = Panel();
 		Host.Frame();
 		Assert.Equal("42", ui.UserID);
 		Assert.Equal(1, ui.fbGrid.transform.childCount);
