@@ -30,8 +30,7 @@ public class Facebook
 	{
 		Calls.Add("graphRequest " + graphPath);
 		object reply;
-		if (!GraphReplies.TryGetValue(graphPath, out reply))
-			reply = null;
+		GraphReplies.TryGetValue(graphPath, out reply);
 		Answer(completionHandler, reply, "no reply for " + graphPath);
 	}
 
