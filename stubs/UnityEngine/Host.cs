@@ -13,6 +13,8 @@ namespace UnityEngine
 		// What Application.platform answers: a desktop player unless a test says otherwise.
 		public static RuntimePlatform Platform = RuntimePlatform.WindowsPlayer;
 		public static string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
+		// Raised by Reset, for the stand-ins outside the engine to drop what they hold.
+		public static event Action Resetting;
 
 		// A clean start: every object dropped without callbacks, time at 0, prefs loaded from dataPath's file.
 		public static void Reset(string dataPath)
@@ -34,6 +36,8 @@ namespace UnityEngine
 			Application.loadedLevelName = "";
 			Application.loadedLevel = 0;
 			PlayerPrefs.Load();
+			if (Resetting != null)
+				Resetting();
 		}
 
 		public static void Frame(int count = 1)
