@@ -107,6 +107,26 @@ public class WalkingTests : GameTest
 	}
 
 	[Fact]
+	public void SpaceWhileWalkingJumpsAheadAndWalksOn()
+	{
+		Player();
+		player.jumpWalk = Clip("jumpWalk");
+		Host.SetKey(KeyCode.W, true);
+		Host.Run(1);
+		float z = player.transform.position.z;
+		Host.SetKey(KeyCode.Space, true);
+		Host.Run(0.4f);
+		Assert.True(model.IsPlaying("jumpWalk"));
+		Assert.InRange(player.transform.position.y, 0.7f, 0.9f);
+		// Down after about 0.8 s, having gone on at 3 a second.
+		Host.Run(0.5f);
+		Assert.Equal(0, player.transform.position.y, 3);
+		Assert.InRange(player.transform.position.z - z, 2.6f, 2.8f);
+		Host.Run(0.5f);
+		Assert.True(model.IsPlaying("walk"));
+	}
+
+	[Fact]
 	public void DTurnsRightAndATurnsBackInPlace()
 	{
 		Player();
