@@ -52,6 +52,10 @@ public class LoadPlates : MonoBehaviour {
         Vector3 colectionOffset = Vector3.zero;
         colectionOffset.y = yOffset;
 
+        // Items from an earlier load go first, so each plate is listed once.
+        while (transform.childCount > 0)
+            DestroyImmediate(transform.GetChild(0).gameObject);
+
         for (int index = 0; index < purchasedPlates.Count; index++)
         {
             PlateData data = purchasedPlates[index];
@@ -78,14 +82,14 @@ public class LoadPlates : MonoBehaviour {
         {
             if (message != null)
                 this.message.SetActiveRecursively(true);                   
+            return;
         }
         else if (message != null)
         {
             this.message.SetActiveRecursively(false);
         }
 
-        // Centres the view camera on the selected plate's x. grid.Selected is dereferenced, so
-        // without plates it fails after the message above is shown.
+        // Centres the view camera on the selected plate's x; with plates there is a selection.
         Vector3 clonePos = draggableCamera.transform.localPosition;
         clonePos.x = grid.Selected.transform.localPosition.x;
         draggableCamera.transform.localPosition = clonePos;

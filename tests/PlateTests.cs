@@ -54,6 +54,10 @@ public class PlateTests : GameTest
 		Assert.Equal("AB", PlayerPrefsWrapper.GetString("PlateCode"));
 
 		Sell();
+		Host.Click(Language.Get("No"));
+		Host.Frame();
+		Assert.Single(Object.FindObjectsOfType(typeof(PlateInformations)));
+		Sell();
 		Assert.Contains(Host.Controls, control => control.text == Language.Get("price is 200"));
 		Host.Click(Language.Get("Yes"));
 		Host.Frame(2);
@@ -88,6 +92,9 @@ public class PlateTests : GameTest
 		Assert.NotNull(GameObject.Find("NoPlates"));
 		Sell();
 		Assert.Contains(Host.Controls, control => control.text == Language.Get("No plate to sell"));
+		Host.Click(Language.Get("Ok"));
+		Host.Frame();
+		Assert.False(Logged("NullReferenceException"));
 
 		PlayerPrefsWrapper.SetString("plate_type", "short");
 		GameObject camera = new GameObject("Shop");
