@@ -48,11 +48,10 @@ public class pickableObject : MonoBehaviour {
 		if (root == null) return;
 
         var behave = root.GetComponent<CarControl>();
-        if(behave != null) {
-            // Capture runs before the effect, so the pickup is already hidden when the boost or
-            // food applies.
-            ItemsDesc.captureObject(this);
-        }
+        if(behave == null) return;
+        // Capture runs before the effect, so the pickup is already hidden when the boost or
+        // food applies.
+        ItemsDesc.captureObject(this);
         
 		if (itemName == "Boost") {
 			ApplyBoost ab = root.GetComponent<ApplyBoost>();

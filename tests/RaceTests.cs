@@ -251,6 +251,11 @@ public class RaceTests : GameTest
 		Assert.Equal("Boost", pickup.itemName);
 		Assert.Equal("BoostIcon(Clone)", pickup.transform.GetChild(0).name);
 		new GameObject("RacingSystem").AddComponent<RacingSystem>();
+		GameObject cone = new GameObject("Cone");
+		new GameObject("Body").transform.parent = cone.transform;
+		new GameObject("Shape").transform.parent = cone.transform.GetChild(0);
+		pickup.SendMessage("OnTriggerEnter", cone.transform.GetChild(0).GetChild(0).gameObject.AddComponent<BoxCollider>());
+		Assert.Null(cone.GetComponent<ApplyBoost>());
 		AI4EdyVehiclePhysics car = Car("Car", ProRacingAI.VehicleType.PLAYER);
 		float captured = ItemsDesc.number2;
 
