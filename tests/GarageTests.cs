@@ -74,6 +74,14 @@ public class GarageTests : GameTest
 		car.gameObject.AddComponent<LoadUpgradeFromPlayerPrefs>();
 		Host.Frame();
 		Assert.Equal(2.2f, car.SidewaysWheelFriction.grip, 4);
+
+		// The sedan, built from the same prefab after a restart, shows its own Stock item, not the coupe's.
+		Restart();
+		PlayerPrefsWrapper.SetInt("CarSelection", 0);
+		Button(0);
+		Button(1);
+		BuildGarage();
+		AssertBars(40, 50, 60);
 	}
 
 	[Fact]

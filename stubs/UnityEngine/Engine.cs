@@ -485,11 +485,23 @@ namespace UnityEngine
 		}
 
 		// Copies a clone's field values as Unity's serializer would: lists, arrays and serializable classes anew, engine objects remapped.
+		// A game script's field Unity does not serialize gets a newly made object's value; stand-ins (engine, plug-ins) keep all theirs.
 		static void CopyFields(object o, Dictionary<object, object> map)
 		{
+			object fresh = null;
 			for (Type t = o.GetType(); t != null && !EngineBase(t); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					f.SetValue(o, CopyValue(f.GetValue(o), map));
+					if (t.Assembly.GetName().Name != "Assembly-CSharp" || Kept(f))
+						f.SetValue(o, CopyValue(f.GetValue(o), map));
+					else
+						f.SetValue(o, f.GetValue(fresh = fresh ?? Resources.New(o.GetType())));
+		}
+
+		// A public or [SerializeField] field of a type Unity serializes: value, string, engine object or [Serializable] class, or an array or List of one.
+		static bool Kept(FieldInfo f)
+		{
+			Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) ? f.FieldType.GetGenericArguments()[0] : f.FieldType;
+			return Resources.Serialized(f) && (t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsSerializable && !t.IsAbstract && !t.IsGenericType && t.Assembly != typeof(object).Assembly);
 		}
 
 		static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
