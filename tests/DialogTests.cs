@@ -154,10 +154,14 @@ public class DialogTests : GameTest
 	[Fact]
 	public void TheMusicFollowsTheSceneAndMovesOnWhenAClipEnds()
 	{
-		AudioClip menu = Clip("menu", 60f), story = Clip("story", 12f);
+		AudioClip menu = Clip("menu", 1f), story = Clip("story", 12f);
 		AudioSource audio = StartGame(menu, story).audio;
 		Host.Run(0.2f);
 		Assert.Same(menu, audio.clip);
+		Assert.True(audio.isPlaying);
+		Host.Run(1f);
+		Assert.False(audio.isPlaying);
+		Application.LoadLevel("Menu");
 		Assert.True(audio.isPlaying);
 
 		Host.Scenes["Story"] = () => Story("");

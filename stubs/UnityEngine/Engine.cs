@@ -395,7 +395,7 @@ namespace UnityEngine
 				LoadPending();
 		}
 
-		// Ends the scene's objects but the kept ones, builds the named scene and sends OnLevelWasLoaded.
+		// Ends the scene's objects but the kept ones, builds the named scene and sends OnLevelWasLoaded (with the level or without).
 		static void LoadPending()
 		{
 			while (pendingLevel != null)
@@ -414,7 +414,7 @@ namespace UnityEngine
 					build();
 				foreach (Component c in Snapshot())
 					if (c.live && !c.destroyed)
-						Call(c, "OnLevelWasLoaded", index);
+						Call(c, "OnLevelWasLoaded", Method(c.GetType(), "OnLevelWasLoaded", 1) != null ? new object[] { index } : new object[0]);
 				RunDestroys();
 				loading = false;
 			}
