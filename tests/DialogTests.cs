@@ -55,7 +55,7 @@ public class DialogTests : GameTest
 
 	static AudioClip Clip(string name, float length)
 	{
-		return new AudioClip { name = name, length = length };
+		return AudioClip.Create(name, (int)(length * 1000), 1, 1000, false, false);
 	}
 
 	// The kept start object: the Manager, with the music and the listener beside it.
@@ -193,12 +193,20 @@ public class DialogTests : GameTest
 		Language.SwitchLanguage(LanguageCode.EN);
 		GameObject npc = new GameObject("Npc");
 		PlayMakerFSM fsm = Fsm(npc, Loaded(new AddDialogsFromTemplate { templateName = "Greeting" }));
+		GameObject talk = new GameObject("Talk");
+		ShowDialogs show = Loaded(new ShowDialogs { Skin = new GUISkin(), gameObject = Target(npc), responder = Target(talk) });
+		Fsm(talk, show);
 		Host.Frame();
 		DialogSystemComponent component = npc.GetComponent<DialogSystemComponent>();
 		Assert.Equal("Greeting", component.DialogsGroupName);
 		Assert.Equal(new[] { "Hello!", "Goodbye!" }, Array.ConvertAll(component.Dialogs, d => Language.Get(d.caption)));
 		Assert.Equal("Bye", component.Dialogs[1].Name);
 		Assert.Equal(new[] { "FINISHED" }, fsm.Fsm.Events);
+		// Its dialogs have no clip, so they last the 2 s period.
+		Host.Click("Hello!");
+		Host.Frame();
+		Assert.True(show.chosedCaptionAudio.Value == null);
+		Assert.Equal(2f, show.chosedCaptionPeriod.Value);
 	}
 
 	[Fact]
