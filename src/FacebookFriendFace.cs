@@ -34,7 +34,7 @@ public class FacebookFriendFace : MonoBehaviour
 	{
 		if (www != null)
 		{
-			if (www.isDone)
+			if (www.isDone && www.error == null)
 			{
 				UITexture texture = GetComponent<UITexture>();
 				if (texture != null)
@@ -63,7 +63,7 @@ public class FacebookFriendFace : MonoBehaviour
 		}
 		if (www2 != null)
 		{
-			if (www2.isDone)
+			if (www2.isDone && www2.error == null)
 			{
 				UILabel label2 = GetComponentInChildren<UILabel>();
 				if (label2 != null)

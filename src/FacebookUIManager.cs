@@ -94,8 +94,8 @@ public class FacebookUIManager : MonoBehaviour
 			ResultLogger.logObject( result );
 		
 		// Builds faces only when the result is a Hashtable with a "data" list. Each entry must
-		// carry an "id".
-		if (result.GetType () == typeof(Hashtable))
+		// carry an "id". A failed request may bring no result.
+		if (result != null && result.GetType () == typeof(Hashtable))
 		{
 			if (Manager.Instance != null && !Manager.Instance.Release)
 			{
@@ -443,13 +443,6 @@ public class FacebookUIManager : MonoBehaviour
 		FacebookAndroid.init(true);
 		
 		TwitterAndroid.init( ConfigFile.TwitterConsumerKeyAndroid, ConfigFile.TwitterConsumerSecretAndroid, "twitterplugin" );
-
-		// Removed in OnDisable, so the static plugin events stop calling into this object.
-		FacebookManager.sessionOpenedEvent += facebookLogin;
-		FacebookManager.loginFailedEvent += facebookLoginFailed;
-		
-		TwitterManager.loginSucceededEvent += twitterLoginDidSucceedEvent;
-		TwitterManager.requestDidFinishEvent += twitterRequestSucceededEvent;
 	}
 
 	private IEnumerator getFacebookShareText()
@@ -487,6 +480,17 @@ public class FacebookUIManager : MonoBehaviour
 		// Reached on every path except a request error. When parsing fails, the previous text
 		// stays.
 		msgInput.text = facebookShareText;
+	}
+
+	void OnEnable()
+	{
+		// Removed in OnDisable, so the static plugin events stop calling into this object while
+		// it is off, and added again each time it is on.
+		FacebookManager.sessionOpenedEvent += facebookLogin;
+		FacebookManager.loginFailedEvent += facebookLoginFailed;
+		
+		TwitterManager.loginSucceededEvent += twitterLoginDidSucceedEvent;
+		TwitterManager.requestDidFinishEvent += twitterRequestSucceededEvent;
 	}
 
 	/*------------ ------------------------ ------------ OnDisable ------------ ------------ ------------ ------------*/

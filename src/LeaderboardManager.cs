@@ -409,7 +409,7 @@ public class LeaderboardManager : MonoBehaviour
             if (i == (scoreList.Count - 1))
             {
                 //enable loading texture reversed
-                valTexture.gameObject.transform.localRotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+                valTexture.gameObject.transform.localRotation = new Quaternion(0.0f, 0.0f, 1.0f, 0.0f);
             }
          
             valTexture.enabled = true;

@@ -20,7 +20,8 @@ public class Manager : MonoBehaviour
 	public string settingsFile = "Settings";
 
 	List<LoadMenuCommand> commands = new List<LoadMenuCommand>();
-	List<string> loadingReasons = new List<string>();
+	// One entry a reason: showing it again while shown changes nothing.
+	HashSet<string> loadingReasons = new HashSet<string>();
 
 	void Awake()
 	{

@@ -564,6 +564,9 @@ public class PlayerPrefsWrapper
 	{
 		PlayerPrefs.DeleteKey(profile + key) ;
 		
+		// As in DeleteAll, an index saved in an earlier session is loaded first.
+		if (allTypedKeyes[profile] == null)
+			fillAllKeysFromPref(profile) ;
 		
         if ( allTypedKeyes[profile] != null)
         {
@@ -639,12 +642,12 @@ public class PlayerPrefsWrapper
 	}
 	
 	/// <summary>
-	/// typeIndex follows DataType: 1 string, 2 int, 3 float. Anything else, TextureType included,
-	/// is logged and returned as an empty string.
+	/// typeIndex follows DataType: 1 string, 2 int, 3 float, 4 texture (its encoded text). Anything
+	/// else is logged and returned as an empty string.
 	/// </summary>
 	public static object GetValue(string profile, string key, int typeIndex)
 	{		
-		if(typeIndex == 1 )
+		if(typeIndex == 1 || typeIndex == 4)
 		{
 			return PlayerPrefs.GetString(profile+ key) ;
 		}
@@ -769,8 +772,7 @@ public class PlayerPrefsWrapper
 
 	
 	/// <summary>
-	/// Checks only the structure of each entry; type numbers go through int.Parse, which throws on
-	/// non-numeric text instead of returning false.
+	/// Checks only the structure of each entry and that each type part is a number.
 	/// </summary>
 	public static bool Validate(string profile , string data)
 	{
@@ -844,7 +846,13 @@ public class PlayerPrefsWrapper
 			
 			
 			string key = keyType[0];
-			int typeIndex = int.Parse(keyType[1]) ;
+			int typeIndex;
+			if (!int.TryParse(keyType[1], out typeIndex))
+			{
+				lastError = "incorrect key type "+ keyValue[0] ;
+				Debug.LogError(lastError);
+				return false ;
+			}
 		
 		}
 		
@@ -881,7 +889,9 @@ public class PlayerPrefsWrapper
 			return ;
 		}
 		
-		// delete profile
+		// delete profile, once every entry reads right
+		if (!Validate(profile, data))
+			return ;
 		DeleteAll(profile) ;
 		
 		

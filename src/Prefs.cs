@@ -38,7 +38,7 @@ public class Prefs
     private const string GetScoresQuery = "SELECT name, level, score FROM scores ORDER BY score ASC LIMIT 10;";
     private const string GetNamesQuery = "SELECT DISTINCT name FROM scores;";
     private const string LevelCountQuery = "SELECT COUNT(DISTINCT level) FROM scores WHERE name=?;";
-    private const string LevelScoreQuery = "SELECT DISTINCT level, MAX(score) FROM scores WHERE name=?;";
+    private const string LevelScoreQuery = "SELECT DISTINCT level, MAX(score), laps FROM scores WHERE name=? GROUP BY level;";
     private const string ScoreByLevelQuery = "SELECT DISTINCT level, MAX(score) FROM scores WHERE name=?;";
     private const string LevelMaxQuery = "SELECT MAX(score) FROM scores WHERE level=?;";
 
@@ -232,7 +232,9 @@ public class Prefs
         string url = PlayerPrefsWrapper.GetString("ServerUrl") + "/newscore.php";
 
         WWW www = new WWW(url, form);
-        // Keeping the request in posts holds a reference to each pending upload.
+        // Keeping the request in posts holds a reference to each pending upload; finished ones
+        // are let go.
+        posts.RemoveAll(post => post.isDone);
         posts.Add(www);
     }
 

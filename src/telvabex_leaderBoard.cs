@@ -40,7 +40,7 @@ public class telvabex_leaderBoard : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-
+		manager = FindObjectOfType(typeof(Manager)) as Manager;
 	}
 
 	void OnEnable()
@@ -142,6 +142,8 @@ public class telvabex_leaderBoard : MonoBehaviour
 
 	IEnumerator DoRequest()
 	{
+		// A request for the old selection adds no rows once they are cleared.
+		StopCoroutine("Request");
 		ClearRecords();
 		// The two frame waits let the Destroy calls from ClearRecords take effect before new rows
 		// are added.
@@ -163,7 +165,11 @@ public class telvabex_leaderBoard : MonoBehaviour
 			foreach (string mode in selectedMode)
 			{
 				string[] difficulties = null;
-				difficulties = selectedLevel.ToArray();
+				// Time mode asks for the chosen times, the other modes for the chosen levels.
+				if (mode.ToLower() == "time")
+					difficulties = selectedTime.ToArray();
+				else
+					difficulties = selectedLevel.ToArray();
 
 				foreach (string difficulty in difficulties)
 				{
@@ -225,9 +231,8 @@ public class telvabex_leaderBoard : MonoBehaviour
 
 
 				}
-				// Loading is hidden once per arena and mode pair, and only when the last request
-				// had no error.
-				if (www != null && string.IsNullOrEmpty(www.error) && manager)
+				// Loading is hidden once per arena and mode pair, after its last request.
+				if (www != null && manager)
 					manager.HideLoading("Request LeaderBoard");
 
 				www = null;

@@ -78,6 +78,14 @@ public class LeaderboardTests : ServerTest
 		return board;
 	}
 
+	static List<string> Cells(GameObject players)
+	{
+		List<string> cells = new List<string>();
+		foreach (Transform cell in players.transform)
+			cells.Add(cell.GetComponent<UILabel>().text);
+		return cells;
+	}
+
 	[Fact]
 	public void ALevelsScoresShowBestFirstUnderTheChosenFilters()
 	{
@@ -91,11 +99,27 @@ public class LeaderboardTests : ServerTest
 		GameObject players = board.transform.Find("Camera/Anchor/Panel/window/playersView/Anchor/players").gameObject;
 		WaitFor(() => players.transform.childCount == 12);
 
-		List<string> cells = new List<string>();
-		foreach (Transform cell in players.transform)
-			cells.Add(cell.GetComponent<UILabel>().text);
-		Assert.Equal(new[] { "1", "Bob", "50", "path", "A", "easy", "2", "Ann", "41.5", "path", "A", "easy" }, cells);
+		Assert.Equal(new[] { "1", "Bob", "50", "path", "A", "easy", "2", "Ann", "41.5", "path", "A", "easy" }, Cells(players));
 		Assert.False(board.times.activeSelf);
+	}
+
+	[Fact]
+	public void InTimeModeTheChosenTimeFiltersTheScores()
+	{
+		StartGame("Ann");
+		Prefs.Manager.PushScore("Ann", "A_time_60", 30f, 1);
+		Prefs.Manager.PushScore("Ann", "A_time_easy", 99f, 1);
+		WaitFor(() => server.Scores.Count == 2);
+
+		telvabex_leaderBoard board = LevelBoard();
+		Host.Frame(3);
+		board.SendMessage("onModeChanged", new[] { "time" });
+		Host.Frame();
+		board.SendMessage("onTimeChanged", new[] { "60" });
+		GameObject players = board.transform.Find("Camera/Anchor/Panel/window/playersView/Anchor/players").gameObject;
+		WaitFor(() => players.transform.childCount == 6);
+		Assert.Equal(new[] { "1", "Ann", "30", "time", "A", "60" }, Cells(players));
+		Assert.True(board.times.activeSelf);
 	}
 
 	[Fact]
@@ -109,6 +133,9 @@ public class LeaderboardTests : ServerTest
 
 		Assert.Equal(41.5f, Prefs.Manager.LevelMax("A_path_easy"));
 		Assert.Empty(Object.FindObjectsOfType(typeof(UILabel)));
+		// The loading shown for the request goes with its error.
+		Host.Frame();
+		Assert.DoesNotContain(Host.Controls, control => control.text == Language.Get("Loading"));
 	}
 
 	[Fact]

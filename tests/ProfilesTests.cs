@@ -68,6 +68,10 @@ public class ProfilesTests : GameTest
 		PlayerPrefsWrapper.Set("Profile1", "Coins.type.2=value=6");
 		Assert.Equal(6, PlayerPrefsWrapper.GetInt("Coins"));
 		Assert.False(PlayerPrefsWrapper.HasKey("Stars"));
+
+		// Data with an entry that does not read leaves the profile as it was.
+		PlayerPrefsWrapper.Set("Profile1", "Coins.type.2=value=7-key-Stars.type.x=value=1");
+		Assert.Equal(6, PlayerPrefsWrapper.GetInt("Coins"));
 	}
 
 	[Fact]
@@ -88,6 +92,11 @@ public class ProfilesTests : GameTest
 		Assert.Equal(4, loaded.width);
 		Assert.Equal(2, loaded.height);
 		Assert.Equal(icon.GetPixels(), loaded.GetPixels());
+
+		// The export carries the icon to another profile.
+		PlayerPrefsWrapper.Set("Profile3", PlayerPrefsWrapper.Dump("Profile2"));
+		PlayerPrefsWrapper.SelectProfile("Profile3");
+		Assert.Equal(icon.GetPixels(), PlayerPrefsWrapper.GetIcon("Face", fallback).GetPixels());
 	}
 
 	[Fact]

@@ -42,15 +42,19 @@ public class ScoresTests : ServerTest
 	{
 		StartGame("Ann");
 		Prefs.Manager.PushScore("Ann", "A_path_easy", 41.5f, 3);
-		Prefs.Manager.PushScore("Ann", "B_path_easy", 80f, 3);
+		Prefs.Manager.PushScore("Ann", "B_path_easy", 80f, 4);
+		Prefs.Manager.PushScore("Ann", "B_path_easy", 70f, 5);
 		Prefs.Manager.PushScore("Bob", "A_path_easy", 60f, 2);
 		Prefs.Manager.PushScore("Cid", "A_path_easy", 20f, 2);
 
 		Restart();
 		StartGame("Ann");
 		List<Prefs.Score> ranking = Prefs.Manager.Scores;
-		Assert.Equal(new[] { "Ann", "Bob", "Cid" }, ranking.ConvertAll(score => score.Name));
-		Assert.Equal(80, ranking[0].AvrScore);
+		// Fewer levels rank first, then the higher average; each level counts its best with its laps.
+		Assert.Equal(new[] { "Bob", "Cid", "Ann" }, ranking.ConvertAll(score => score.Name));
+		Assert.Equal(2, ranking[2].LevelCount);
+		Assert.Equal(60.75, ranking[2].AvrScore);
+		Assert.Equal(4, ranking[2].Levels.Find(level => level.level == "B_path_easy").laps);
 		Assert.Equal(60f, Prefs.Manager.LevelMax("A_path_easy"));
 		Assert.Equal(0f, Prefs.Manager.LevelMax("C_path_easy"));
 	}

@@ -142,6 +142,9 @@ public class SharingTests : ServerTest
 		Assert.Equal(Language.Get("Login"), ui.fbBtnLabel.text);
 		Assert.False(ui.fbIcon.enabled);
 
+		// The panel closed and opened again still hears the logins.
+		ui.gameObject.SetActive(false);
+		ui.gameObject.SetActive(true);
 		ui.SendMessage("LoginToFB");
 		FacebookAndroid.SetLoggedIn(true);
 		ui.SendMessage("LoginToTw");
