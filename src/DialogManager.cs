@@ -25,7 +25,7 @@ public class DialogManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// The panel sits at local x 1024 until the FSM's "Show Dialog" event runs.
-		dialogPanel.transform.localPosition = new Vector3 (1024, dialogPanel.transform.position.y, dialogPanel.transform.position.z);
+		dialogPanel.transform.localPosition = new Vector3 (1024, dialogPanel.transform.localPosition.y, dialogPanel.transform.localPosition.z);
 		StartCoroutine("Initialize");
 	}
 	

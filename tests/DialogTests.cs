@@ -79,6 +79,9 @@ public class DialogTests : GameTest
 		go.AddComponent<AudioSource>();
 		DialogManager story = go.AddComponent<DialogManager>();
 		story.dialogPanel = new GameObject("Panel");
+		story.dialogPanel.transform.parent = new GameObject("UI Root").transform;
+		story.dialogPanel.transform.parent.position = new Vector3(0, 50, 10);
+		story.dialogPanel.transform.localPosition = new Vector3(0, 20, 0);
 		story.dialogName = new GameObject("Name").AddComponent<UILabelDynamic>();
 		story.dialogDesc = new GameObject("Desc").AddComponent<UILabelDynamic>();
 		story.dialogImage = new GameObject("Image").AddComponent<UITextureDynamic>();
@@ -127,6 +130,30 @@ public class DialogTests : GameTest
 		Assert.Equal(3f, show.chosedCaptionPeriod.Value);
 		Assert.Equal("Dialog_Hello", show.chosedDialog.Value);
 		Assert.Equal(new[] { "Start Dialog", "Start Dialog 2" }, responder.Fsm.Events);
+
+		// A dialog enabled later is drawn too, and the state that enabled it finishes.
+		PlayMakerFSM enabler = Fsm(new GameObject("Enabler"), Loaded(new EnableDialog { gameObject = Target(npc), dialogName = "No", enable = true }));
+		Host.Frame();
+		Assert.Equal(new[] { "FINISHED" }, enabler.Fsm.Events);
+		Assert.Equal(new[] { "Yes", "No", "Hello!" }, Host.Controls.ConvertAll(c => c.text));
+	}
+
+	[Fact]
+	public void ARadioQuestionSendsTheCheckedResponseWhenTheAnswerIsEntered()
+	{
+		Language.SwitchLanguage(LanguageCode.EN);
+		AskQuestion question = Loaded(new AskQuestion { skin = new GUISkin(), type = AskQuestion.QuestionType.radio, responses = new FsmString[] { "Yes", "No" } });
+		PlayMakerFSM fsm = Fsm(new GameObject("Npc"), question);
+		Host.Frame();
+		Host.Click("Yes");
+		Host.Frame();
+		Host.Click("No");
+		Host.Frame();
+		Assert.Empty(fsm.Fsm.Events);
+
+		Host.Click("Enter The Answer");
+		Host.Frame();
+		Assert.Equal(new[] { "No" }, fsm.Fsm.Events);
 	}
 
 	[Fact]
@@ -134,6 +161,8 @@ public class DialogTests : GameTest
 	{
 		StartGame(Clip("menu", 60f), Clip("story", 60f));
 		DialogManager story = Story("Track");
+		Host.Frame();
+		Assert.Equal(new Vector3(1024, 20, 0), story.dialogPanel.transform.localPosition);
 		Host.Run(2.1f);
 		Assert.Equal("Shown", story.dialogFSM.Fsm.ActiveStateName);
 		Assert.Same(story.dialogPanel, story.dialogFSM.FsmVariables.GetFsmGameObject("panel").Value);

@@ -37,6 +37,12 @@ namespace UnityEngine
 			return TakeClick(text);
 		}
 
+		public static bool Toggle(Rect position, bool value, string text, GUIStyle style)
+		{
+			Record("Toggle", position, text);
+			return TakeClick(text) ? !value : value;
+		}
+
 		public static void DrawTexture(Rect position, Texture image) { Record("DrawTexture", position, TextureName(image)); }
 
 		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords)

@@ -21,18 +21,18 @@ namespace HutongGames.PlayMaker.Actions
 		{
 			go = gameObject.OwnerOption == OwnerDefaultOption.UseOwner ? Owner : gameObject.GameObject.Value;
 
-			// An empty template name returns without calling Finish.
+			// An empty template name finishes with nothing added.
 			if(templateName.Value == string.Empty)
-				return;
+			{ Finish(); return; }
 
 			// Loaded from a Resources "Templates" folder by name.
 			DialogSystemTemplate template = (DialogSystemTemplate)Resources.Load("Templates/" + templateName.Value, typeof(DialogSystemTemplate));
 			if(template==null)
 			{
-				// Logged only outside release builds. The action still returns without calling
-				// Finish.
+				// Logged only outside release builds. The action finishes with nothing added.
 				if(!Manager.Instance.Release)
 					Debug.Log("Can not find dialogs template : Templates/" + templateName.Value);
+				Finish();
 				return;
 			}
 

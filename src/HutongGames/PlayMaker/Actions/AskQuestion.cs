@@ -113,9 +113,9 @@ namespace HutongGames.PlayMaker.Actions
 			responderGo 		= Fsm.GetOwnerDefaultTarget(responder);
 			responseGo	= response.Value;
 			
-			// Without a responder the action returns without calling Finish.
+			// Without a responder the action finishes and shows nothing.
 			if(responderGo==null)
-				return;
+			{ Finish(); return; }
 			
 			if(!setupQuestions())
 			{ Finish(); return; }
@@ -141,11 +141,28 @@ namespace HutongGames.PlayMaker.Actions
 					GUI.Label(rr.rect,Language.Get(rr.captionId), skin.label );
 				}
 				else
+				if(type != QuestionType.none && i < dialogsCount-1)
+				{
+					// Radio and check box responses keep their checked state until the answer is
+					// entered; checking a radio response unchecks the others.
+					bool isChecked = GUI.Toggle(rr.rect, rr.isChecked, Language.Get(rr.captionId), skin.button);
+					if(isChecked && !rr.isChecked && type == QuestionType.radio)
+						foreach(Response other in responses_info)
+							other.isChecked = false;
+					rr.isChecked = isChecked;
+				}
+				else
 				if(GUI.Button(rr.rect,Language.Get(rr.captionId), skin.button ))
 				{
 					// Sends an FSM event named by the caption id, so the state needs transitions
-					// with those exact names. Entry 0 is a label and cannot be clicked.
-					Fsm.Event(rr.captionId);
+					// with those exact names. Entry 0 is a label and cannot be clicked. The answer
+					// button sends the event of each checked response.
+					if(type == QuestionType.none)
+						Fsm.Event(rr.captionId);
+					else
+						foreach(Response checkedResponse in responses_info)
+							if(checkedResponse.isChecked)
+								Fsm.Event(checkedResponse.captionId);
 				}
 			}
 		}

@@ -22,21 +22,21 @@ namespace HutongGames.PlayMaker.Actions
 
 		public override void OnEnter()
 		{
-			// The id indexes components in GetComponents order. Negative or too-large ids return
+			// The id indexes components in GetComponents order. Negative or too-large ids finish
 			// silently.
 			if(dialogSystemId.Value<0)
-				return;
+			{ Finish(); return; }
 			
 			GameObject go = Fsm.GetOwnerDefaultTarget(gameObject);
 			if(go == null)
-				return;
+			{ Finish(); return; }
 			var dialogSystems = go.GetComponents<DialogSystemComponent>();
 
 			if (dialogSystemId.Value>=dialogSystems.Length)
-				return;
+			{ Finish(); return; }
 			DialogSystemComponent dSystem = dialogSystems[dialogSystemId.Value] as DialogSystemComponent;
 
-			// Only the first dialog with the name changes. The action never calls Finish.
+			// Only the first dialog with the name changes.
 			foreach ( var dialog in dSystem.Dialogs)
 			{
 				if(dialog.Name == dialogName.Value)
@@ -45,6 +45,7 @@ namespace HutongGames.PlayMaker.Actions
 					break;
 				}
 			}
+			Finish();
 		}
 	}
 }

@@ -21,9 +21,9 @@ namespace HutongGames.PlayMaker.Actions
 			// object.
 			storeChoosedDialogsName.Value = -1;
 			go = gameObject.OwnerOption == OwnerDefaultOption.UseOwner ? Owner : gameObject.GameObject.Value;
-			// A missing object returns without calling Finish.
+			// A missing object finishes with -1.
 			if(go == null)
-				return;
+			{ Finish(); return; }
 			var dialogSystems = go.GetComponents<DialogSystemComponent>();
 			if(dialogSystems == null)
 				return;

@@ -16,17 +16,17 @@ namespace HutongGames.PlayMaker.Actions
 
 		public override void OnEnter()
 		{
-			// The id indexes components in GetComponents order. Out-of-range ids return silently.
+			// The id indexes components in GetComponents order. Out-of-range ids finish silently.
 			if(dialogSystemId.Value<0)
-				return;
+			{ Finish(); return; }
 			
 			GameObject go = Fsm.GetOwnerDefaultTarget(gameObject);
 			if(go == null)
-				return;
+			{ Finish(); return; }
 			var dialogSystems = go.GetComponents<DialogSystemComponent>();
 			
 			if (dialogSystemId.Value>=dialogSystems.Length)
-				return;
+			{ Finish(); return; }
 
 			DialogSystemComponent dSystem = dialogSystems[dialogSystemId.Value] as DialogSystemComponent;
 			foreach ( var dialog in dSystem.Dialogs)
@@ -37,6 +37,7 @@ namespace HutongGames.PlayMaker.Actions
 					dialog.isVisible = false;
 				}
 			}
+			Finish();
 		}
 	}
 }

@@ -149,8 +149,8 @@ namespace HutongGames.PlayMaker.Actions
             }
             dialogSystemComponent = dsc[dialogSystemId.Value];
             elapsed = 0;
-            // Rects depend on the current visibility flags and screen size; later changes to
-            // either are not reflected until the state is entered again.
+            // Rects depend on the current visibility flags and screen size; OnGUI builds them again
+            // when the number of visible dialogs changes.
             CalculateSize();
         }
 
@@ -208,8 +208,7 @@ namespace HutongGames.PlayMaker.Actions
                 return;
             }
 			
-            // Visibility is counted again each frame, but buttons use the rects from
-            // CalculateSize; a dialog made visible after entering can index past the array.
+            // Visibility is counted again each frame, and the rects follow when the count changes.
             int nVisibleDialogs = 0;
             int visibleIndex = 0;
             for (int i = 0; i < dialogSystemComponent.Dialogs.Length; i++)
@@ -223,6 +222,10 @@ namespace HutongGames.PlayMaker.Actions
             if (nVisibleDialogs == 0)
             {
                 return;
+            }
+            if (dialogsRects == null || dialogsRects.Length != nVisibleDialogs)
+            {
+                CalculateSize();
             }
 
             visibleIndex = -1;
