@@ -541,6 +541,9 @@ public class GameMenuController : MonoBehaviour
 		}
 		backButton.gameObject.SetActiveRecursively(true);
 		validateCurPage();
+		// validateCurPage clamps a page index kept from a scene with more pages; that page comes
+		// to the centre.
+		pages[curPage].GoCenter();
 	}
 
 	void Update()

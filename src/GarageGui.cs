@@ -187,10 +187,12 @@ public class GarageGui : MonoBehaviour {
 			break;
 		}
 		
-		CustomizeCar customizeCar = viewedCar.GetComponent<CustomizeCar>();
-		customizeCar.DoCustomize();
+		// A car with no model, or a model with nothing to customize, is still selected.
+		CustomizeCar customizeCar = foundcar ? viewedCar.GetComponent<CustomizeCar>() : null;
+		if (customizeCar != null)
+			customizeCar.DoCustomize();
 
-		CarInformations ci = viewedCar.transform.parent.GetComponent<CarInformations>();
+		CarInformations ci = selectedCar.GetComponent<CarInformations>();
 		if(ci)
 		{
 			ci.gameObject.SendMessage("OnSelectItem");

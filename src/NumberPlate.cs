@@ -23,8 +23,8 @@ public class NumberPlate : MonoBehaviour {
 
     void UpdatePlate()
     {
-        // Returns only when both labels are missing.
-        if (code == null && number == null)
+        // Returns when either label is missing.
+        if (code == null || number == null)
         {
             return;
         }

@@ -195,8 +195,9 @@ public class TestLiveTiming : MonoBehaviour {
 			// Obtain padding
 			float padding = 0.05f * Mathf.Min(panelRect.width, panelRect.height);		
 			
-			// Calculate scroll rectangle to allow display all cars
-			float height = cellSize.y * (clasification.Length + 2);
+			// Calculate scroll rectangle to allow display all cars: the laps line, a blank line, the
+			// headers, then one row per car
+			float height = cellSize.y * (clasification.Length + 3);
 			// Columns: position, driver, one per sector, lap time, and gap. For example, 3 sectors
 			// gives 7 × 115 = 805 wide.
 			float width = cellSize.x * (sectors + 4);

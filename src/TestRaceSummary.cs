@@ -125,7 +125,8 @@ public class TestRaceSummary : MonoBehaviour {
 			
 			// Calculate scroll rectangle to allow display all laps
 			float height = cellSize.y * (checkpointManager.laps + 5);
-			float width = cellSize.x * (sectors + 1);
+			// Columns: lap, one per sector, and lap time
+			float width = cellSize.x * (sectors + 2);
 
 			// DISPLAY RACE SUMMARY PANEL
 			GUI.Box(panelRect, string.Empty);

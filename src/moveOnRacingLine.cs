@@ -46,7 +46,7 @@ public class moveOnRacingLine : MonoBehaviour {
 			if (cam.cullingMask == -1)
 				continue;
 
-			if ((cam.cullingMask & HudLayer) == 0){
+			if ((cam.cullingMask & (1 << HudLayer)) == 0){
 				cam.enabled = false;
 			}
 		}

@@ -91,6 +91,17 @@ public class LevelMenuTests : GameTest
 		Assert.False(menu.rightButton.gameObject.active);
 		Assert.Equal(1, PlayerPrefsWrapper.GetInt("Menu_Page"));
 		Assert.NotNull(Button("16"));
+
+		// A scene of one page, chosen from the second page, shows that page: it comes back from the left.
+		GameLevels few = new GameObject("Few").AddComponent<GameLevels>();
+		few.appKey = "Few";
+		few.levels = new[] { new GameLevels.Level { levelName = "Short", levelOpts = "" } };
+		menu.scenes.scenes = new[] { menu.scenes.scenes[0], new GameScenes.Scene { sceneName = "Town", sceneLevels = few } };
+		menu.SendMessage("showLevels", "1");
+		Host.Frame();
+		Assert.Equal(1, menu.levelsPanel.childCount);
+		Assert.Equal(-1f, menu.levelsPanel.GetChild(0).animation["PanelHideToLeft"].speed);
+		Assert.Equal(0, PlayerPrefsWrapper.GetInt("Few_Page"));
 	}
 
 	[Fact]

@@ -112,6 +112,10 @@ public class RaceTests : GameTest
 		List<string> laps = texts.GetRange(summary, texts.Count - summary);
 		Assert.Equal(new[] { "0:10.000", "0:10.000", "0:20.000", "0:09.000", "0:10.000", "0:19.000", "TOTAL TIME:", "0:39.000" },
 			laps.GetRange(laps.IndexOf("2") + 1, 8));
+		// Each table's scroll content reaches its last row and column.
+		List<GUIControl> contents = Host.Controls.FindAll(control => control.kind == "ScrollContent");
+		Assert.Equal(Host.Controls[texts.IndexOf("Rival")].rect.yMax, contents[0].rect.yMax);
+		Assert.Equal(Host.Controls[texts.LastIndexOf("0:39.000")].rect.xMax, contents[1].rect.xMax);
 
 		Assert.Equal(2, Host.Log.FindAll(line => line.Contains("RACE START EVENT")).Count);
 		Assert.Equal(8, Host.Log.FindAll(line => line.Contains("CHECKPOINT REACHED EVENT")).Count);
@@ -205,8 +209,15 @@ public class RaceTests : GameTest
 		AI4EdyVehiclePhysics ghost = Car("Ghost", ProRacingAI.VehicleType.AI);
 		ghost.proRacingAI.racingLine = Line("Line", new Vector3(0, 0, 0), new Vector3(0, 0, 20), new Vector3(0, 0, 40), new Vector3(0, 0, 60), new Vector3(0, 0, 80));
 		MeshRenderer mesh = ghost.gameObject.AddComponent<MeshRenderer>();
+		Camera hud = new GameObject("HudCamera").AddComponent<Camera>();
+		hud.cullingMask = 1 << LayerMask.NameToLayer("HUD");
+		Camera world = new GameObject("WorldCamera").AddComponent<Camera>();
+		world.cullingMask = 1;
 		ghost.gameObject.AddComponent<moveOnRacingLine>();
 		Host.Run(1f);
+		// Only the cameras that draw the HUD stay on.
+		Assert.True(hud.enabled);
+		Assert.False(world.enabled);
 
 		Assert.Equal(9999, ((RacingSystem)Object.FindObjectOfType(typeof(RacingSystem))).LapNumber);
 		Assert.False(mesh.enabled);

@@ -50,12 +50,14 @@ namespace UnityEngine
 			Record("DrawTexture", position, TextureName(image));
 		}
 
-		// Controls inside are placed at position, moved by the scroll position.
+		// Controls inside are placed at position, moved by the scroll position; the content that
+		// can be scrolled to is recorded as "ScrollContent".
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect)
 		{
 			Record("ScrollView", position, "");
 			offsets.Push(offset);
 			offset = new Vector2(offset.x + position.x + viewRect.x - scrollPosition.x, offset.y + position.y + viewRect.y - scrollPosition.y);
+			Record("ScrollContent", new Rect(0, 0, viewRect.width, viewRect.height), "");
 			return scrollPosition;
 		}
 
