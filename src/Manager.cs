@@ -20,7 +20,7 @@ public class Manager : MonoBehaviour
 	public string settingsFile = "Settings";
 
 	List<LoadMenuCommand> commands = new List<LoadMenuCommand>();
-	// One entry a reason: showing it again while shown changes nothing.
+	// Each reason counts once: showing it again while it is shown changes nothing.
 	HashSet<string> loadingReasons = new HashSet<string>();
 
 	void Awake()
