@@ -120,8 +120,7 @@ namespace UnityEngine
 		// A click on a toggle flips it.
 		public static bool Toggle(bool value, string text, params GUILayoutOption[] options)
 		{
-			GUI.Record("Toggle", PlaceText(text, options), text);
-			return GUI.TakeClick(text) ? !value : value;
+			return GUI.Toggle(PlaceText(text, options), value, text, null);
 		}
 
 		public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options)
