@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 11: the driving academy menu, its scene and the licence screen.
+/// The driving academy menu, its scene and the licence screen.
 /// </summary>
 public class AcademyTests : GameTest
 {

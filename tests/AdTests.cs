@@ -5,7 +5,7 @@ using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>
-/// Job 19: AdManager choosing an ad network, and AdConfig reading its switch from the server's links.
+/// AdManager choosing an ad network, and AdConfig reading its switch from the server's links.
 /// </summary>
 public class AdTests : ServerTest
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 13: race commentary from the message lists in src/Resources (linking phrases 1 s, others 2 s).
+/// Race commentary from the message lists in src/Resources (linking phrases 1 s, others 2 s).
 /// </summary>
 public class CommentaryTests : GameTest
 {

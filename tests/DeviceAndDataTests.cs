@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 21: device quality and effects; job 22: the data helpers.
+/// Device quality and effects; the data helpers.
 /// </summary>
 public class DeviceAndDataTests : GameTest
 {

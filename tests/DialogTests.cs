@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 6, 7 and 8: the dialog system and its PlayMaker actions, the story dialogs, the music.
+/// The dialog system and its PlayMaker actions, the story dialogs, the music.
 /// </summary>
 public class DialogTests : GameTest
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 16: the garage built from "carsList", its stat bars and item buttons.
+/// The garage built from "carsList", its stat bars and item buttons.
 /// </summary>
 public class GarageTests : GameTest
 {

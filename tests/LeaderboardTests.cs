@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 5: LeaderboardManager (profile sync, then the top list and own ranks as rows) and telvabex_leaderBoard.
+/// LeaderboardManager (profile sync, then the top list and own ranks as rows) and telvabex_leaderBoard.
 /// </summary>
 public class LeaderboardTests : ServerTest
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 10: the level menu.
+/// The level menu.
 /// </summary>
 public class LevelMenuTests : GameTest
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 2: the Manager, the commands, MainMenuButton and the GUIManager's dialogs.
+/// The Manager, the commands, MainMenuButton and the GUIManager's dialogs.
 /// </summary>
 public class NavigationTests : GameTest
 {

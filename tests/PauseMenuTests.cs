@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 3: the pause menu and the in-game buttons.
+/// The pause menu and the in-game buttons.
 /// </summary>
 public class PauseMenuTests : GameTest
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 17: the purchased plates, selling one, and the plate shown by NumberPlate.
+/// The purchased plates, selling one, and the plate shown by NumberPlate.
 /// </summary>
 public class PlateTests : GameTest
 {

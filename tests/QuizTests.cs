@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 9: the quiz.
+/// The quiz.
 /// </summary>
 public class QuizTests : GameTest
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 12, 14 and 15: race timing, AI cars and pickups. The test plays the physics engine by
+/// Race timing, AI cars and pickups. The test plays the physics engine by
 /// sending a trigger's OnTriggerEnter when a car's collider enters it.
 /// </summary>
 public class RaceTests : GameTest

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 4: Prefs (SQLite scores, ranking, level best, posting to the server) and ScoreManager.
+/// Prefs (SQLite scores, ranking, level best, posting to the server) and ScoreManager.
 /// </summary>
 public class ScoresTests : ServerTest
 {

@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 18: sharing through FacebookUIManager and FacebookFriendFace, with the game's server stand-in.
+/// Sharing through FacebookUIManager and FacebookFriendFace, with the game's server stand-in.
 /// </summary>
 public class SharingTests : ServerTest
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 18's shouts: Shout posts the player's name, ShoutPopup shows another player's and leads to multiplayer.
+/// Shouts: Shout posts the player's name, ShoutPopup shows another player's and leads to multiplayer.
 /// </summary>
 public class ShoutTests : ServerTest
 {

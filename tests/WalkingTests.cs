@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 20: walking characters (playerControllScript with its JoyStick, motionsStick, WalkAtClick).
+/// Walking characters (playerControllScript with its JoyStick, motionsStick, WalkAtClick).
 /// </summary>
 public class WalkingTests : GameTest
 {
