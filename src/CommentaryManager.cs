@@ -308,8 +308,6 @@ public class CommentaryManager : MonoBehaviour
 	{
 		List<AudioEvent> list = null;
 		
-		AudioEvent e;
-		
 		switch(eType)
 		{
 		case(AudioEvent.AudioEventType.BeforeRace):
@@ -360,8 +358,7 @@ public class CommentaryManager : MonoBehaviour
 		{
 			if(c.key == eKey)
 			{
-				e = c;
-				AddEvent(e);
+				AddEvent(c);
 				break;
 			}
 		}
@@ -397,9 +394,8 @@ public class CommentaryManager : MonoBehaviour
 		bool shouldBlend = false;
 		if(currentEvent != null && currentEvent.aClip != null)
 		{
-			foreach(float f in currentEvent.blendIntervals)
+			foreach(float bi in currentEvent.blendIntervals)
 			{
-				float bi = (float)f;
 				//
 				//	this is the length of audio that will have been played by the time we are supposed to blend...
 				//
@@ -571,7 +567,7 @@ public class CommentaryManager : MonoBehaviour
 		if(l == null || l.Count == 0)
 			return null;
 		
-		return (l[UnityEngine.Random.Range(0, l.Count)] as AudioEvent);
+		return l[UnityEngine.Random.Range(0, l.Count)];
 	}
 	
 	/// <summary>
@@ -790,7 +786,7 @@ public class CommentaryManager : MonoBehaviour
 		{
 			for(i = 0; i < audioQueue.Count; i++)
 			{
-				AudioEvent e = (AudioEvent)audioQueue[i];
+				AudioEvent e = audioQueue[i];
 				// Expiry is counted in ticks, not in seconds of real time.
 				e.expireTime--;
 			}
@@ -830,17 +826,17 @@ public class CommentaryManager : MonoBehaviour
 		
 		for(int i = 0; i < audioQueue.Count; i++)
 		{
-			AudioEvent e = (AudioEvent)audioQueue[i];
+			AudioEvent e = audioQueue[i];
 			
 			if(e.expireTime <= 0)
 			{
-				eventsToRemove.Add((AudioEvent)audioQueue[i]);
+				eventsToRemove.Add(audioQueue[i]);
 			}
 		}
 		
 		for(int i = 0; i < eventsToRemove.Count; i++)
 		{
-			audioQueue.Remove((AudioEvent)eventsToRemove[i]);
+			audioQueue.Remove(eventsToRemove[i]);
 		}
 	}
 	
@@ -851,7 +847,7 @@ public class CommentaryManager : MonoBehaviour
 		int i;
 		for(i = 0; i < audioQueue.Count; i++)
 		{
-			AudioEvent e = (AudioEvent)audioQueue[i];
+			AudioEvent e = audioQueue[i];
 			string eTypeStr = AudioEvent.GetString(e.type);
 			
 			if(i == 0)

@@ -34,7 +34,7 @@ namespace HutongGames.PlayMaker.Actions
 
 			if (dialogSystemId.Value>=dialogSystems.Length)
 			{ Finish(); return; }
-			DialogSystemComponent dSystem = dialogSystems[dialogSystemId.Value] as DialogSystemComponent;
+			DialogSystemComponent dSystem = dialogSystems[dialogSystemId.Value];
 
 			// Only the first dialog with the name changes.
 			foreach ( var dialog in dSystem.Dialogs)

@@ -28,7 +28,7 @@ namespace HutongGames.PlayMaker.Actions
 			if (dialogSystemId.Value>=dialogSystems.Length)
 			{ Finish(); return; }
 
-			DialogSystemComponent dSystem = dialogSystems[dialogSystemId.Value] as DialogSystemComponent;
+			DialogSystemComponent dSystem = dialogSystems[dialogSystemId.Value];
 			foreach ( var dialog in dSystem.Dialogs)
 			{
 				// Hides every dialog with the name and does not stop at the first match.
