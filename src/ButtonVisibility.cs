@@ -27,8 +27,8 @@ public class ButtonVisibility : MonoBehaviour {
         hideButton(false);
     }
 
-    void hideButton(bool flag) {
-        if (flag) {
+    void hideButton(bool hide) {
+        if (hide) {
             // Only direct children are toggled; deeper objects keep their own flag and follow
             // their parent.
             foreach (Transform pivot in transform) {

@@ -21,8 +21,8 @@ public class CreateCarList : MonoBehaviour {
 			GameObject car = (GameObject)Instantiate(carItem);
 			car.transform.parent = transform;
 			car.transform.localPosition = newCarInformationsLocalPosition;
-			UIDragCamera t = car.GetComponent<UIDragCamera>();
-			t.draggableCamera = this.draggableCamera;
+			UIDragCamera dragCamera = car.GetComponent<UIDragCamera>();
+			dragCamera.draggableCamera = this.draggableCamera;
 			CarInformations ci = car.GetComponent<CarInformations>();
 			ci.carindex = i;
 			newCarInformationsLocalPosition.x += this.xOffset;

@@ -15,33 +15,33 @@ public class CreatePlateList : MonoBehaviour {
 	
 		// Defaults to "Long" and compares without regard to case. Any other stored value keeps the
 		// inspector setting for currentPlateType.
-		string plateType_ = PlayerPrefsWrapper.GetString("plate_type",
+		string plateType = PlayerPrefsWrapper.GetString("plate_type",
 															"Long");
 		
-		if(plateType_.ToLower() == "long")
+		if(plateType.ToLower() == "long")
 		{
 			currentPlateType = PlateData.PlateType.Long;
 		}
-		else if(plateType_.ToLower() == "short")
+		else if(plateType.ToLower() == "short")
 		{
 			currentPlateType = PlateData.PlateType.Short;
 		}
 		
-		GameObject carItem = (GameObject)Resources.Load("plateItem", typeof(GameObject));
-		PlateListData carsList = (PlateListData)Resources.Load("platesList", typeof(PlateListData));
-		Vector3 newCarInformationsLocalPosition = Vector3.zero;
-		newCarInformationsLocalPosition.y = yOffset;
+		GameObject plateItem = (GameObject)Resources.Load("plateItem", typeof(GameObject));
+		PlateListData platesList = (PlateListData)Resources.Load("platesList", typeof(PlateListData));
+		Vector3 newPlateLocalPosition = Vector3.zero;
+		newPlateLocalPosition.y = yOffset;
 		// Each item gets its index in the plate list; items are spaced xOffset apart, starting at
 		// x = 0, y = yOffset.
-		for (int i = 0; i < carsList.plates.Length; i++) {
-			GameObject car = (GameObject)Instantiate(carItem);
-			car.transform.parent = transform;
-			car.transform.localPosition = newCarInformationsLocalPosition;
-			UIDragCamera t = car.GetComponent<UIDragCamera>();
-			t.draggableCamera = this.draggableCamera;
-			PlateInformations ci = car.GetComponent<PlateInformations>();
-			ci.plateindex = i;
-			newCarInformationsLocalPosition.x += this.xOffset;
+		for (int i = 0; i < platesList.plates.Length; i++) {
+			GameObject plate = (GameObject)Instantiate(plateItem);
+			plate.transform.parent = transform;
+			plate.transform.localPosition = newPlateLocalPosition;
+			UIDragCamera dragCamera = plate.GetComponent<UIDragCamera>();
+			dragCamera.draggableCamera = this.draggableCamera;
+			PlateInformations plateInfo = plate.GetComponent<PlateInformations>();
+			plateInfo.plateindex = i;
+			newPlateLocalPosition.x += this.xOffset;
 		}
 		draggableCamera.GetComponent<UIGridSelected>().LoadSelected();
 	}

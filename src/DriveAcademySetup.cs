@@ -38,7 +38,7 @@ public class DriveAcademySetup : MonoBehaviour
         int selectedChapter = 0;
         bool nextLevelUnlocked = true;
         int i = 1;
-        int firstLevelLocked = 0;
+        int lastUnlockedLevel = 0;
 		int RacingLicenseOutOfDate = PlayerPrefsWrapper.GetInt(RaceResults.LicenseInvalidKey, 0);
         // Levels unlock one after another: a level is open only while every earlier level reached
         // its first star.
@@ -55,24 +55,24 @@ public class DriveAcademySetup : MonoBehaviour
                 nextLevelUnlocked = lev.maxScore >= lev.firstStar;
                 // Holds the last level reached while unlocking holds, which becomes the
                 // preselected level and scroll target.
-                firstLevelLocked = lev.levelIndex;              
+                lastUnlockedLevel = lev.levelIndex;              
             }
             i++;
         }
         // Maps that index linearly between the two camera y limits; with 11 levels and index 5 the
         // camera sits halfway. A single level divides by zero.
-        float newPos = maxMinYPos.x + 1.0f * (firstLevelLocked * 1.0f / ((levels.levels.Length - 1.0f) * 1.0f)) * (maxMinYPos.y - maxMinYPos.x);
+        float newPos = maxMinYPos.x + 1.0f * (lastUnlockedLevel * 1.0f / ((levels.levels.Length - 1.0f) * 1.0f)) * (maxMinYPos.y - maxMinYPos.x);
         GameObject LabelM = GameObject.Find("moneyLabel");
         GameObject LabelX = GameObject.Find("xpLabel");
 		Vector2 moneyXP = Vector2.zero;
-		moneyXP = driveAcademyInterface.GetLevelBPandCash(levels.appKey, firstLevelLocked);
+		moneyXP = driveAcademyInterface.GetLevelBPandCash(levels.appKey, lastUnlockedLevel);
         LabelM.GetComponent<UILabel>().text = ((int)moneyXP.x).ToString();
 		LabelX.GetComponent<UILabel>().text = ((int)moneyXP.y).ToString();	
 	
         MakeTable();
-		// Child order must match level order, since the child at firstLevelLocked is activated.
-		transform.GetChild(firstLevelLocked).gameObject.SendMessage("Activate", SendMessageOptions.DontRequireReceiver);
-        SetLevel(firstLevelLocked);
+		// Child order must match level order, since the child at lastUnlockedLevel is activated.
+		transform.GetChild(lastUnlockedLevel).gameObject.SendMessage("Activate", SendMessageOptions.DontRequireReceiver);
+        SetLevel(lastUnlockedLevel);
         Transform ViewCamera = utiles.findChildByName<Transform>(transform.parent, "View Camera");
         Vector3 pos = ViewCamera.localPosition;
         pos.y = newPos;
@@ -82,7 +82,7 @@ public class DriveAcademySetup : MonoBehaviour
 
     private void MakeTable()
     {
-        int PostScene = PlayerPrefsWrapper.GetInt("Star");
+        int star = PlayerPrefsWrapper.GetInt("Star");
         foreach (GameLevels.Level lev in levels.levels)
         {
             // One prefab button per level, parented under this object and laid out by the UITable.

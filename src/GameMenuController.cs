@@ -32,27 +32,27 @@ public class GameMenuController : MonoBehaviour
 					btnCmp.Pressent( false );
 				}
 
-				public void Push( GameMenuController target, object ll )
+				public void Push( GameMenuController target, object item )
 				{
-					if( ll is GameLevels.Level )
+					if( item is GameLevels.Level )
 					{
-						GameLevels.Level l = ll as GameLevels.Level;
+						GameLevels.Level level = item as GameLevels.Level;
 
 						valid = true;
 
-						levelName = l.levelName;
-						levelOpts = l.levelOpts;
+						levelName = level.levelName;
+						levelOpts = level.levelOpts;
 
-						btnCmp.label.text = l.levelNum;
+						btnCmp.label.text = level.levelNum;
 						btnCmp.Pressent( true );
-						btnCmp.Locked( l.locked );
+						btnCmp.Locked( level.locked );
 						// The thresholds are checked from highest down, so the best star count the
 						// score reaches wins.
-						if( l.maxScore >= l.thirdStart )
+						if( level.maxScore >= level.thirdStart )
 							btnCmp.Stars( 3 );
-						else if( l.maxScore >= l.secondStart )
+						else if( level.maxScore >= level.secondStart )
 							btnCmp.Stars( 2 );
-						else if( l.maxScore >= l.firstStar )
+						else if( level.maxScore >= level.firstStar )
 							btnCmp.Stars( 1 );
 						else
 							btnCmp.Stars( 0 );
@@ -61,7 +61,7 @@ public class GameMenuController : MonoBehaviour
 						// Clearing the target makes a press on a locked button send nothing. An
 						// unlocked button sends its zero-based index as a string, which LoadLevel
 						// parses.
-						if( l.locked )
+						if( level.locked )
 						{
 							btnCmpMsg.target = null;
 							btnCmpMsg.parameter = string.Empty;
@@ -69,27 +69,27 @@ public class GameMenuController : MonoBehaviour
 						else
 						{
 							btnCmpMsg.target = target.gameObject;
-							btnCmpMsg.parameter = l.levelIndex.ToString();
+							btnCmpMsg.parameter = level.levelIndex.ToString();
 						}
 
 					}
-					else if( ll is GameScenes.Scene )
+					else if( item is GameScenes.Scene )
 					{
-						GameScenes.Scene l = ll as GameScenes.Scene;
+						GameScenes.Scene scene = item as GameScenes.Scene;
 
 						valid = true;
 
-						levelName = l.sceneName;
+						levelName = scene.sceneName;
 						levelOpts = "showLevels";
 
-						btnCmp.label.text = l.sceneNum;
+						btnCmp.label.text = scene.sceneNum;
 						btnCmp.Pressent( true );
-						btnCmp.Locked( l.locked );
+						btnCmp.Locked( scene.locked );
 						btnCmp.Stars( 0 );
-						btnCmp.backImage.spriteName = l.sceneName;
+						btnCmp.backImage.spriteName = scene.sceneName;
 
 						UIButtonMessageParam btnCmpMsg = button.GetComponent<UIButtonMessageParam>();
-						if( l.locked )
+						if( scene.locked )
 						{
 							btnCmpMsg.target = null;
 							btnCmpMsg.parameter = string.Empty;
@@ -100,7 +100,7 @@ public class GameMenuController : MonoBehaviour
 							// Scene buttons route to showLevels with the scene index, which
 							// selects that scene's levels.
 							btnCmpMsg.functionName = "showLevels";
-							btnCmpMsg.parameter= l.sceneIndex.ToString();
+							btnCmpMsg.parameter= scene.sceneIndex.ToString();
 						}
 
 					}
@@ -518,7 +518,7 @@ public class GameMenuController : MonoBehaviour
 		}
 
 		int currPage = 0;
-		bool checkPage = true;
+		bool nextLevelUnlocked = true;
 		int inx =1;
 		foreach( var l in levels.levels )
 		{	
@@ -533,9 +533,9 @@ public class GameMenuController : MonoBehaviour
 
 			// The first level is always unlocked. Each later level is unlocked only if the one
 			// before it has a saved max score above 0.
-			l.locked = !checkPage;
+			l.locked = !nextLevelUnlocked;
 
-			checkPage = l.maxScore > 0;
+			nextLevelUnlocked = l.maxScore > 0;
 			inx++;
 			pages[currPage].Push( this, l );
 		}
@@ -609,28 +609,28 @@ public class GameMenuController : MonoBehaviour
 	{
 		playFromEnd( gameOverPanel.gameObject, "GameOverPanelHide" );
 
-		int Lv = PlayerPrefsWrapper.GetInt( levels.appKey + "_LevelIndex", 0 );
-		int score = PlayerPrefsWrapper.GetInt( levels.appKey + "_LevelScore_" + Lv, 0 );
+		int levelIndex = PlayerPrefsWrapper.GetInt( levels.appKey + "_LevelIndex", 0 );
+		int score = PlayerPrefsWrapper.GetInt( levels.appKey + "_LevelScore_" + levelIndex, 0 );
 		PlayerPrefsWrapper.SetInt( levels.appKey + "_GameOver", 0 );
 
 		gameOverMsg.text = "Your score is " + score;
 
 
-		var lv = levels.levels[Lv];
-		if( score >= lv.thirdStart )
+		var level = levels.levels[levelIndex];
+		if( score >= level.thirdStart )
 			gameOverPanel.animation.Play( "GameOverThreeStars" );
 		else
-		if( score >= lv.secondStart )
+		if( score >= level.secondStart )
 			gameOverPanel.animation.Play( "GameOverTwoStars" );
 		else
-		if( score >= lv.firstStar )
+		if( score >= level.firstStar )
 			gameOverPanel.animation.Play( "GameOverOneStar" );
 		else
 			gameOverPanel.animation.Play( "GameOverNoStars" );
 	
 		
 		// Next is hidden on the last level of the current set.
-		if( Lv >= levels.levels.Length - 1 )
+		if( levelIndex >= levels.levels.Length - 1 )
 			nextButton.gameObject.SetActiveRecursively(false);
 		else
 			nextButton.gameObject.SetActiveRecursively(true);
@@ -638,11 +638,11 @@ public class GameMenuController : MonoBehaviour
 
 	private void validateCurPage()
 	{
-		int pages;
+		int pageCount;
 		if( guiDepthLevel == 1 )
-			pages = (scenes.scenes.Length -1) / 3 + 1;
+			pageCount = (scenes.scenes.Length -1) / 3 + 1;
 		else
-			pages = (levels.levels.Length - 1) / 15 + 1;
+			pageCount = (levels.levels.Length - 1) / 15 + 1;
 
 		// Clamps curPage into the valid page range, shows the arrows only where a neighbour page
 		// exists, and saves the page under the key for the current depth.
@@ -654,9 +654,9 @@ public class GameMenuController : MonoBehaviour
 		else
 			leftButton.gameObject.SetActiveRecursively(true);
 
-		if( curPage >= pages - 1 )
+		if( curPage >= pageCount - 1 )
 		{
-			curPage = pages - 1;
+			curPage = pageCount - 1;
 			rightButton.gameObject.SetActiveRecursively(false);
 		}
 		else
@@ -702,15 +702,15 @@ public class GameMenuController : MonoBehaviour
 	int guiDepthLevel;	//Level 1 lua chon Scenes, level 2 luachn levels cua sence day
 	private void showLevels(string arg)
 	{
-		int Lv = -1;
+		int sceneIndex = -1;
 		// Rejects non-numeric or out-of-range scene indexes without changing anything.
-		if( !int.TryParse( arg, out Lv ) )
+		if( !int.TryParse( arg, out sceneIndex ) )
 			return;
 
-		if(Lv<0 || Lv >= scenes.scenes.Length )
+		if(sceneIndex<0 || sceneIndex >= scenes.scenes.Length )
 			return;
 
-		levels = scenes.scenes[Lv].sceneLevels;
+		levels = scenes.scenes[sceneIndex].sceneLevels;
 		createLevelsPage();
 
 		return;

@@ -110,7 +110,7 @@ public class GarageGui : MonoBehaviour {
 			yield break;
 		}
 		
-		string carName = ci.carModel;
+		string carModel = ci.carModel;
 		
 		buttons = FindObjectsOfType(typeof(CarItemCommand)) as CarItemCommand[];
 		
@@ -123,12 +123,12 @@ public class GarageGui : MonoBehaviour {
 		// Binds every button to the selected car and refills its items. Only buttons with exactly
 		// one container entry count toward the id range.
 		for (int i = 0; i < buttons.Length; i++) {
-			buttons[i].owner = carName;
+			buttons[i].owner = carModel;
 			buttons[i].items = new System.Collections.Generic.List<Item>();
 			foreach(CarItemCommand.ItemsContainer c in buttons[i].container) {
 				Item item = carItems.GetItem(c.category, c.id);
 				if(item != null) {
-					item.owner = carName;
+					item.owner = carModel;
 					buttons[i].items.Add(item);
 				}
 			}
@@ -143,18 +143,18 @@ public class GarageGui : MonoBehaviour {
 			}
 		}
 		
-		string dataName = carName + "_items";
+		string dataName = carModel + "_items";
 		if (smallestId != 10000) {
 			CarItemsData sd = (CarItemsData)Resources.Load(dataName, typeof(CarItemsData));
 			data = Instantiate(sd) as CarItemsData;
-			data.owner = carName;
+			data.owner = carModel;
 			Item selectedItem = data.GetSelectedItem(scategory);
 			int selectedItemId = data.GetItemIdInCategory(selectedItem);
 			// When the stored selection lies outside the id range the buttons offer, the smallest
 			// id in that category is selected and applied to the car instead.
 			if (selectedItemId < smallestId || selectedItemId > beggestId) {
 				Item newSelectedItem = data.GetItem(scategory, smallestId);
-				newSelectedItem.owner = carName;
+				newSelectedItem.owner = carModel;
 				newSelectedItem.Select();
 				newSelectedItem.Change(selected);
 			}

@@ -55,9 +55,9 @@ namespace DialogSystem
             if (system != null)
             {
                 this.system = system;
-                Transform emptyPoiner = system.GameObject.transform.FindChild("Model");
-                if(emptyPoiner)
-                    response = emptyPoiner.gameObject;
+                Transform modelChild = system.GameObject.transform.FindChild("Model");
+                if(modelChild)
+                    response = modelChild.gameObject;
                 else
                     response = system.GameObject;
             }
@@ -156,11 +156,11 @@ namespace DialogSystem
         /// </summary>
         public int CompareTo(object obj)
         {
-            var a = obj as DialogsGroup;
-            if (a == null)
+            var other = obj as DialogsGroup;
+            if (other == null)
                 return 0;
 
-            return GuiLabel.CompareTo(a.GuiLabel);
+            return GuiLabel.CompareTo(other.GuiLabel);
         }
 
         /// <summary>

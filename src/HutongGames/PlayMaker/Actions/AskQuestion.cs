@@ -71,17 +71,17 @@ namespace HutongGames.PlayMaker.Actions
 					
 					string cap = Language.Get(responses_info[i].captionId);
 					
-					Vector2 dd = skin.button.CalcSize(new GUIContent(cap));
+					Vector2 oneLineSize = skin.button.CalcSize(new GUIContent(cap));
 					// Height of the caption when wrapped to half the screen width.
-					float heightOneLine = skin.button.CalcHeight(new GUIContent(cap), width);
+					float wrappedHeight = skin.button.CalcHeight(new GUIContent(cap), width);
 					responses_info[i].rect = new Rect();
 					responses_info[i].rect.width = width;
-					responses_info[i].rect.height = heightOneLine;
+					responses_info[i].rect.height = wrappedHeight;
 
 					while(responses_info[i].rect.width>width)
 					{
 						responses_info[i].rect.width -= width;
-						responses_info[i].rect.height += dd.y;
+						responses_info[i].rect.height += oneLineSize.y;
 					}
 
 					if(responses_info[i].rect.width<width)

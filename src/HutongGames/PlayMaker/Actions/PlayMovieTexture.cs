@@ -46,10 +46,10 @@ namespace HutongGames.PlayMaker.Actions
 			}
 			
 			if (go.audio != null) {
-				AudioSource aa = go.GetComponent<AudioSource>();
-				aa.Play();
+				AudioSource audioSource = go.GetComponent<AudioSource>();
+				audioSource.Play();
 				
-				Debug.Log("audio: " + aa.clip.name);
+				Debug.Log("audio: " + audioSource.clip.name);
 			}
 			
 			Finish();
