@@ -88,14 +88,14 @@ public class LeaderboardManager : MonoBehaviour
             return tr1name.CompareTo(tr2name); 
         });
 
-		int highScore = PlayerPrefsWrapper.GetInt("TotalXP",0);
-		int highScore2 = PlayerPrefsWrapper.GetInt("HighScore",0);
+		int totalXP = PlayerPrefsWrapper.GetInt("TotalXP",0);
+		int highScore = PlayerPrefsWrapper.GetInt("HighScore",0);
 		
         // TotalXP, not HighScore, is what goes out as the S19 statistic and as the pushed profile
         // score.
-        StatisticsManager.Instance.UpdateStatistic("S19", highScore);
+        StatisticsManager.Instance.UpdateStatistic("S19", totalXP);
         
-        PRMGR.Instance.PushProfileScore(PlayerPrefsWrapper.GetCurrentProfileIndex(), string.Empty, highScore);
+        PRMGR.Instance.PushProfileScore(PlayerPrefsWrapper.GetCurrentProfileIndex(), string.Empty, totalXP);
         PlayerPrefsWrapper.Save();
 
 		ProfileManager profile = FindObjectOfType(typeof(ProfileManager)) as ProfileManager;
@@ -478,8 +478,7 @@ public class LeaderboardManager : MonoBehaviour
 	/// </summary>
 	public static int Compare(ScoreRecord x, ScoreRecord y)
 	{
-		int result = y.score.CompareTo( x.score );
-		return result;
+		return y.score.CompareTo( x.score );
 	}
 	
 	/// <summary>

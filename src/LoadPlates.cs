@@ -69,7 +69,7 @@ public class LoadPlates : MonoBehaviour {
             drag.draggableCamera = draggableCamera;
 
             PlateInformations info = plate.GetComponent<PlateInformations>();
-            info.plateindex = (int)index;
+            info.plateindex = index;
             info.plateModel = data.model;
             info.setPlateData(data);
             

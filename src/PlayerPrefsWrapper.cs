@@ -647,15 +647,15 @@ public class PlayerPrefsWrapper
 	/// </summary>
 	public static object GetValue(string profile, string key, int typeIndex)
 	{		
-		if(typeIndex == 1 || typeIndex == 4)
+		if(typeIndex == (int)DataType.StringType || typeIndex == (int)DataType.TextureType)
 		{
 			return PlayerPrefs.GetString(profile+ key) ;
 		}
-		else if(typeIndex == 2)
+		else if(typeIndex == (int)DataType.IntType)
 		{
 			return PlayerPrefs.GetInt(profile + key) ;
 		}
-		else if(typeIndex == 3)
+		else if(typeIndex == (int)DataType.FloatType)
 		{
 			return PlayerPrefs.GetFloat(profile + key) ;
 		}		

@@ -90,7 +90,7 @@ public class TestEvents : MonoBehaviour {
 			string pitLaneTime = TimeHelper.ToString(e.pitLaneTime);
 			string pitStopTime = "-";
 			// pitStopTime is nullable, and "-" is logged when it holds no value.
-			if (e.pitStopTime != null && e.pitStopTime != null) {
+			if (e.pitStopTime != null) {
 				pitStopTime = TimeHelper.ToString(e.pitStopTime.Value);
 			}
 			Debug.Log("PIT OUT EVENT: \n\nVehicle = " +
@@ -119,7 +119,7 @@ public class TestEvents : MonoBehaviour {
 		if (e != null) {
 			// Stays "-" when no planned time is set.
 			string pitStopPlannedTime = "-";
-			if (e.pitStopPlannedTime != null && e.pitStopPlannedTime != null) {
+			if (e.pitStopPlannedTime != null) {
 				pitStopPlannedTime = TimeHelper.ToString(e.pitStopPlannedTime.Value);
 			}
 			Debug.Log("PIT STOP START EVENT: \n\nVehicle = " +

@@ -72,7 +72,7 @@ public class WalkAtClick : MonoBehaviour {
 				{
 					// A clicked object carrying any of the named components is ignored, so clicks
 					// on those objects do not move the character.
-					if(hit.collider.GetComponent(e) as Component)
+					if(hit.collider.GetComponent(e))
 					{
 						isValid = false;
 						break;
@@ -206,8 +206,8 @@ public class WalkAtClick : MonoBehaviour {
 		float veloctiy;
 		
 		// Only horizontal speed is used, so vertical movement has no effect on the blend.
-		Vector3  y = new Vector3( agent.velocity.x , 0, agent.velocity.z);
-		veloctiy = y.magnitude;
+		Vector3  horizontalVelocity = new Vector3( agent.velocity.x , 0, agent.velocity.z);
+		veloctiy = horizontalVelocity.magnitude;
 		
 		
 		// this period to make game realistic you can ignor it 

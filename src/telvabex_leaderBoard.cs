@@ -263,16 +263,16 @@ public class telvabex_leaderBoard : MonoBehaviour
 	void AddRecord(Transform parent, ScoreRecord sr)
 	{
 
-		GameObject gameObject = Resources.Load("leaderBoardLabel") as GameObject;
+		GameObject labelPrefab = Resources.Load("leaderBoardLabel") as GameObject;
 
 		recordsCount++;
 
 		Vector3 pos = colomns[0].position;
-		Vector3 localScale = gameObject.transform.localScale;
+		Vector3 localScale = labelPrefab.transform.localScale;
 
 		// For example, the third row with cellHeight 20 sits 40 below its column anchor.
 		pos.y -= (recordsCount - 1) * cellHeight;
-		GameObject go_no = Instantiate(gameObject, pos, Quaternion.identity) as GameObject;
+		GameObject go_no = Instantiate(labelPrefab, pos, Quaternion.identity) as GameObject;
 		go_no.GetComponent<UILabel>().text = recordsCount.ToString();
 		go_no.transform.parent = parent;
 		// Reparenting keeps the world transform, so the prefab's local scale is put back.
@@ -280,14 +280,14 @@ public class telvabex_leaderBoard : MonoBehaviour
 
 		pos = colomns[1].position;
 		pos.y -= (recordsCount - 1) * cellHeight;
-		GameObject go_name = Instantiate(gameObject, pos, Quaternion.identity) as GameObject;
+		GameObject go_name = Instantiate(labelPrefab, pos, Quaternion.identity) as GameObject;
 		go_name.GetComponent<UILabel>().text = sr.name;
 		go_name.transform.parent = parent;
 		go_name.transform.localScale = localScale;
 
 		pos = colomns[2].position;
 		pos.y -= (recordsCount - 1) * cellHeight;
-		GameObject go_score = Instantiate(gameObject, pos, Quaternion.identity) as GameObject;
+		GameObject go_score = Instantiate(labelPrefab, pos, Quaternion.identity) as GameObject;
 		go_score.GetComponent<UILabel>().text = sr.score.ToString();
 		go_score.transform.parent = parent;
 		go_score.transform.localScale = localScale;
@@ -295,7 +295,7 @@ public class telvabex_leaderBoard : MonoBehaviour
 		//Mode
 		pos = colomns[3].position;
 		pos.y -= (recordsCount - 1) * cellHeight;
-		GameObject go_mode = Instantiate(gameObject, pos, Quaternion.identity) as GameObject;
+		GameObject go_mode = Instantiate(labelPrefab, pos, Quaternion.identity) as GameObject;
 		go_mode.GetComponent<UILabel>().text = sr.mode;
 		go_mode.transform.parent = parent;
 		go_mode.transform.localScale = localScale;
@@ -303,7 +303,7 @@ public class telvabex_leaderBoard : MonoBehaviour
 		//Scene
 		pos = colomns[4].position;
 		pos.y -= (recordsCount - 1) * cellHeight;
-		GameObject go_scene = Instantiate(gameObject, pos, Quaternion.identity) as GameObject;
+		GameObject go_scene = Instantiate(labelPrefab, pos, Quaternion.identity) as GameObject;
 		go_scene.GetComponent<UILabel>().text = sr.arena;
 		go_scene.transform.parent = parent;
 		go_scene.transform.localScale = localScale;
@@ -316,14 +316,14 @@ public class telvabex_leaderBoard : MonoBehaviour
 		// leaves it empty.
 		if (selectedMode[0].ToLower() == "path")
 		{
-			GameObject go_level = Instantiate(gameObject, pos, Quaternion.identity) as GameObject;
+			GameObject go_level = Instantiate(labelPrefab, pos, Quaternion.identity) as GameObject;
 			go_level.GetComponent<UILabel>().text = sr.level;
 			go_level.transform.parent = parent;
 			go_level.transform.localScale = localScale;
 		}
 		else if (selectedMode[0].ToLower() == "time")
 		{
-			GameObject go_time = Instantiate(gameObject, pos, Quaternion.identity) as GameObject;
+			GameObject go_time = Instantiate(labelPrefab, pos, Quaternion.identity) as GameObject;
 			go_time.GetComponent<UILabel>().text = sr.time;
 			go_time.transform.parent = parent;
 			go_time.transform.localScale = localScale;
@@ -336,8 +336,6 @@ public class telvabex_leaderBoard : MonoBehaviour
 	/// </summary>
 	public static int Compare(ScoreRecord x, ScoreRecord y)
 	{
-		int ret = 0;
-		ret = y.score.CompareTo(x.score);
-		return ret;
+		return y.score.CompareTo(x.score);
 	}
 }

@@ -11,8 +11,7 @@ public class NavigationTests : GameTest
 		Host.Scenes["MainMenu"] = () => new GameObject("Manager").AddComponent<Manager>();
 		foreach (string scene in new string[] { "Garage", "Academy", "Track" })
 		{
-			string name = scene;
-			Host.Scenes[name] = () => new GameObject(name + "Root").AddComponent<GUIManager>();
+			Host.Scenes[scene] = () => new GameObject(scene + "Root").AddComponent<GUIManager>();
 		}
 		Application.LoadLevel("MainMenu");
 		Host.Frame();
