@@ -67,14 +67,14 @@ public class ItemsDesc : MonoBehaviour {
             if (_itemsDesc != null) {
                 // The upper bound is exclusive, so every entry can be picked; an empty items array
                 // throws.
-                int rI = Random.Range(0, _itemsDesc.items.Length);
-                allItems randItem = _itemsDesc.items[rI];
+                int randomIndex = Random.Range(0, _itemsDesc.items.Length);
+                allItems randItem = _itemsDesc.items[randomIndex];
 
                 obj.itemName = randItem.name;
 
                 // The icon is parented to the pickup, so it moves and is destroyed with it.
-                GameObject tObj = (GameObject)Instantiate(randItem.itemObject, obj.transform.position, obj.transform.rotation);
-                tObj.transform.parent = obj.transform; // item icon
+                GameObject itemIcon = (GameObject)Instantiate(randItem.itemObject, obj.transform.position, obj.transform.rotation);
+                itemIcon.transform.parent = obj.transform; // item icon
             } 
         }
     }

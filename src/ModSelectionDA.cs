@@ -53,11 +53,11 @@ public class ModSelectionDA : MonoBehaviour
         yougotlicence.gameObject.SetActiveRecursively(licence == 1 && unlicensed == 0);
         youlostlicence.gameObject.SetActiveRecursively(licence == 1 && unlicensed == 1);
         
-        var params1 = new Dictionary<string,string> { { "Driving Test Score", drivingPercent.ToString() }, { "License Score", overallPercent.ToString() } };  
+        var scoreParams = new Dictionary<string,string> { { "Driving Test Score", drivingPercent.ToString() }, { "License Score", overallPercent.ToString() } };  
         
         RaceResults.RefreshLicence();
 		Prime31.FlurryAnalytics.logEvent("Racing Academy");
-		Prime31.FlurryAnalytics.logEvent("Racing Academy Score", params1);  
+		Prime31.FlurryAnalytics.logEvent("Racing Academy Score", scoreParams);  
         // The licence may come from the stored pref, so this logs on every visit once it is held.
         if ( licence == 1)
 			Prime31.FlurryAnalytics.logEvent("Got License");

@@ -15,16 +15,16 @@ public class Prefs
     public event ChangedEventHandler Changed
     {
         // Synchronized accessors keep concurrent subscribe and unsubscribe calls from losing a
-        // handler in js.
+        // handler in changedHandlers.
         [MethodImpl(MethodImplOptions.Synchronized)]
         add
         {
-            js += value;
+            changedHandlers += value;
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         remove
         {
-            js -= value;
+            changedHandlers -= value;
         }
     }
 
@@ -142,7 +142,7 @@ public class Prefs
     Sqlite3.sqlite3 db = null;
     Sqlite3.Vdbe vm = null;
 
-    ChangedEventHandler js;
+    ChangedEventHandler changedHandlers;
 
 	private Prefs ()
 	{
@@ -213,9 +213,9 @@ public class Prefs
             Sqlite3.sqlite3_finalize(vm);
             // Changed fires only after the local insert was prepared; a failed prepare raises no
             // event but the server post still goes out.
-            if( js != null )
+            if( changedHandlers != null )
             {
-                js();
+                changedHandlers();
             }
         }
 
@@ -302,8 +302,6 @@ public class Prefs
 
     public List<Score.User> LevelTop(string level)
     {
-        List<Score.User> result = new List<Score.User>();
-
-        return result;
+        return new List<Score.User>();
     }
 }

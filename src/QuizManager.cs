@@ -178,15 +178,15 @@ public class QuizManager : MonoBehaviour {
 		img.File = "TrafficSigns/" + question.image;
 		
 		
-		// i holds the starting answer count while tempAnswers shrinks. Each pass moves one random
+		// answerCount holds the starting answer count while tempAnswers shrinks. Each pass moves one random
 		// remaining answer into the next option, which shuffles them. This assumes four answers:
 		// fewer leaves earlier text on the last options, and more looks up an OptionN that is not
 		// searched for elsewhere.
-		for(int i=tempAnswers.Count, G=0; G<i; G++) 
+		for(int answerCount=tempAnswers.Count, optionIndex=0; optionIndex<answerCount; optionIndex++) 
 		{
 			//Get to an MCQ's panel
 			//Each MCQs panel has 4 options, so create a list of 4 options to show each time on MCQs Panel
-			GameObject option = GameObject.Find("Option"+(G+1));
+			GameObject option = GameObject.Find("Option"+(optionIndex+1));
 			int randomIndex = Random.Range(0,tempAnswers.Count);
 			
 			UILabel opt = option.GetComponentInChildren<UILabel>();
@@ -201,7 +201,7 @@ public class QuizManager : MonoBehaviour {
 				
 				// The prefix is three characters only while options run from 1 to 4. A two-digit
 				// option number would break the Substring(3) match in OnSelect.
-				opt.text = " ." + (G+1) + tempAnswers[randomIndex];
+				opt.text = " ." + (optionIndex+1) + tempAnswers[randomIndex];
 			} else {
 				opt.pivot = UIWidget.Pivot.Left;
 				

@@ -34,13 +34,13 @@ public class pickableObject : MonoBehaviour {
 		}
 	}
 
-    void OnTriggerEnter(Collider collision) {
+    void OnTriggerEnter(Collider other) {
         // Hidden pickups have their collider off, so late trigger events are ignored.
         if (!collider.enabled) return;
 
         // The car's root is expected two levels above the touching collider; other shapes are
         // ignored.
-        var parent = collision.transform.parent;
+        var parent = other.transform.parent;
         if (parent == null) return;
 
         var root = parent.parent;

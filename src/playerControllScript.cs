@@ -128,16 +128,16 @@ public class playerControllScript : MonoBehaviour {
 			
 			GUILayout.BeginHorizontal();
 			GUILayout.Label("Camera Zoom");
-			float atemp = GUILayout.HorizontalSlider(cm.zoomvalue,0.5f, 3,GUILayout.Width(300));
-			if(atemp != cm.zoomvalue)
-			{cm.zoomvalue = atemp; cm.initPlaced = false;}
+			float sliderValue = GUILayout.HorizontalSlider(cm.zoomvalue,0.5f, 3,GUILayout.Width(300));
+			if(sliderValue != cm.zoomvalue)
+			{cm.zoomvalue = sliderValue; cm.initPlaced = false;}
 			GUILayout.EndHorizontal();
 			
 			GUILayout.BeginHorizontal();
 			GUILayout.Label("Camera Elevation");
-			atemp = GUILayout.HorizontalSlider(cm.elevationvalue,0, 3,GUILayout.Width(300));
-			if(atemp != cm.elevationvalue)
-			{cm.elevationvalue = atemp; cm.initPlaced = false;}
+			sliderValue = GUILayout.HorizontalSlider(cm.elevationvalue,0, 3,GUILayout.Width(300));
+			if(sliderValue != cm.elevationvalue)
+			{cm.elevationvalue = sliderValue; cm.initPlaced = false;}
 			GUILayout.EndHorizontal();
 			
 			GUILayout.BeginHorizontal();
@@ -502,7 +502,7 @@ public class playerControllScript : MonoBehaviour {
 		
 		if(!jl.Jumping && controller != null)//falling motion only
 		{
-			float temp = stepSize;
+			float forwardStep = stepSize;
 			
 			if(!jl.Jumping)
 			{
@@ -510,7 +510,7 @@ public class playerControllScript : MonoBehaviour {
 			
 			}else
 			{ 
-					temp = 0; gravity = false;
+					forwardStep = 0; gravity = false;
 			}
 			
 			
@@ -523,10 +523,10 @@ public class playerControllScript : MonoBehaviour {
 			// Above 0.5 the forward step is dropped and only gravity moves the player.
 			if(jl.playerInSpace() > 0.5f)
 			{
-				temp = 0;
+				forwardStep = 0;
 			}
 			// With playerStepSize 1, walking covers 3 units per second and running covers 8.
-			controller.Move((gravity?gR:Vector3.zero) + controller.transform.forward * temp  * Time.deltaTime * playerStepSize);
+			controller.Move((gravity?gR:Vector3.zero) + controller.transform.forward * forwardStep  * Time.deltaTime * playerStepSize);
 		}
 		
 		// During a jump the camera is given 1 instead of the step size.

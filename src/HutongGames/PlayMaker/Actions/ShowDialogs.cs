@@ -116,14 +116,14 @@ namespace HutongGames.PlayMaker.Actions
                     totalHeight += dialogsRects[visibleIndex].height;
                 }
 
-                float height2 = Screen.height;
+                float top = Screen.height;
                 
                 // Walking backwards puts the last visible dialog at the bottom; three 40-pixel
                 // rects on a 600-pixel screen start at y 480, 520 and 560.
                 for (int i = nVisibleDialogs - 1; i >= 0; i--)
                 {
-                    height2 -= dialogsRects[i].height;
-                    dialogsRects[i] = new Rect(Screen.width * 0.5f - dialogsRects[i].width * 0.5f, height2, dialogsRects[i].width, dialogsRects[i].height);
+                    top -= dialogsRects[i].height;
+                    dialogsRects[i] = new Rect(Screen.width * 0.5f - dialogsRects[i].width * 0.5f, top, dialogsRects[i].width, dialogsRects[i].height);
                 }
             }
         }
